@@ -1,0 +1,9 @@
+namespace Quanelio.Contracts.Services.General
+{
+  public  interface ICloseApp
+    {
+        
+            void CloseApp();
+        
+    }
+}

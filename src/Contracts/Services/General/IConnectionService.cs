@@ -1,0 +1,11 @@
+using Plugin.Connectivity.Abstractions;
+
+
+namespace Quanelio.Contracts.Services.General
+{
+  public  interface IConnectionService
+    {
+        bool IsConnected { get; }
+        event ConnectivityChangedEventHandler ConnectivityChanged;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Quanelio.Contracts.Services.General
+{
+  public  interface IDevice
+    {
+        string GetIdentifier();
+    }
+}

@@ -1,0 +1,8 @@
+using Quanelio.Model;
+namespace Quanelio.Contracts.Services.General
+{
+   public interface IDeviceData
+    {
+        DeviceData GetDeviceData();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Quanelio
+{
+    public enum OverlayShape
+    {
+        Circle,
+        Heart,
+        Square
+    }
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Linq;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Quanelio.Base;
+using Quanelio.Model;
+
+using Quanelio.Helpers;
+using Quanelio.Base.GeneralServices;
+using Plugin.Connectivity;
+namespace Quanelio.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DocumentsPage : BasePage
+    {
+        int lstcount;
+        Course cou;
+        /// <summary>
+        /// The page binds to itself, so the busy overlay and spinner in the XAML follow this page's
+        /// IsBusy; the course is kept so pull-to-refresh can reload it.
+        /// </summary>
+        public DocumentsPage(Course c)
+        {
+            InitializeComponent();
+            this.BindingContext = this;
+            cou = c;
+            LoadData(c);
+
+        }
+
+        void LoadData(Course c)
+        {
+            if (IsConnected())
+            {
+                this.BindingContext = this;
+                // Throws if the "IsVisitor" key was never stored; only the exact string "False"
+                // takes the enrolled-student path, and any other value loads as a guest.
+                if (Application.Current.Properties["IsVisitor"].ToString() == "False")
+                    LoadDatafromDB(c, true);
+                else
+                    LoadDataVisitorfromDB(c, true);
+
+
+            }
+            else
+            {
+
+                DependencyService.Get<Quanelio.Contracts.Services.General.IMessage>().ShortTime("برجاء الاتصال بالانترنت ..");
+                IsBusy = false;
+            }
+        }
+
+
+
+        /// <summary>
+        /// Async void, so callers return before the load finishes and exceptions are caught only
+        /// inside this method.
+        /// </summary>
+        private async void LoadDataVisitorfromDB(Course c, bool ShowLoading)
+        {
+            if (ShowLoading)
+            {
+                IsBusy = true;
+            }
+
+            var DB = new DocumentsBll();
+            try
+            {
+
+                var CourseBusinessObject = new CourseBll();
+                var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, true);
+
+                // A null result shows the no-files notice, but an empty list is bound as is,
+                // leaving a blank list with no notice.
+                if (CourseaAtt != null)
+                {
+                    lstcount = CourseaAtt.Count();
+
+                    NewsList.ItemsSource = CourseaAtt;
+                    if (ShowLoading)
+                    {
+
+                        // With ShowLoading false, a successful load leaves IsBusy unchanged, while
+                        // the null and failure paths clear it either way.
+                        IsBusy = false;
+                    }
+                }
+
+                else
+                {
+                    Framenodata.IsVisible = true;
+                    lblnodata.Text = "لا توجد ملفات للمادة";
+                    NewsList.IsVisible = false;
+                    IsBusy = false;
+                }
+
+            }
+            catch (Exception)
+            {
+                DependencyService.Get<Quanelio.Contracts.Services.General.IMessage>().ShortTime("Cannot retrieve documents at this time , please try again later..");
+                IsBusy = false;
+            }
+
+        }
+        private async void LoadDatafromDB(Course c, bool ShowLoading)
+        {
+            if (ShowLoading)
+            {
+                IsBusy = true;
+            }
+
+            var DB = new DocumentsBll();
+            try
+            {
+                var cou = new CourseBll();
+                // Throws, and lands in the catch below, if "StudentID" is missing or not an
+                // integer; the result of the check is not used, so documents load regardless.
+                await cou.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
+                var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, false);
+
+                if (CourseaAtt != null)
+                {
+                    lstcount = CourseaAtt.Count();
+                    NewsList.ItemsSource = CourseaAtt;
+                    if (ShowLoading)
+                    {
+
+                        IsBusy = false;
+                    }
+                }
+
+                else
+                {
+                    Framenodata.IsVisible = true;
+                    lblnodata.Text = "لا توجد ملفات للمادة";
+                    NewsList.IsVisible = false;
+                    IsBusy = false;
+                }
+
+            }
+            catch (Exception)
+            {
+                DependencyService.Get<Quanelio.Contracts.Services.General.IMessage>().ShortTime("Cannot retrieve documents at this time , please try again later..");
+                IsBusy = false;
+            }
+
+        }
+        private void NewsList_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+
+
+
+            var item = e.SelectedItem as Document;
+
+            if (item != null)
+            {
+
+
+
+                // Throws UriFormatException on a null, empty or relative link, and this handler
+                // has no catch.
+                Device.OpenUri(new Uri(item.LinkURL.Trim()));
+                // Clearing the selection lets the same entry be tapped again to reopen it.
+                NewsList.SelectedItem = null;
+            }
+        }
+
+
+        async void LogData(string filename)
+        {
+            var DB = new BaseBll();
+            try
+            {
+
+                string docname = filename.Substring(filename.LastIndexOf("/"), filename.Length - filename.LastIndexOf("/"));
+                string docname1 = docname.Replace(".", "_");
+                string docname2 = docname1.Replace("/", "");
+                bool result = await LogToFireBase("show doc " + filename, "docs", "Action", 0, 0, 0);
+
+
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+
+
+
+        void NewsList_Refresh(object sender, EventArgs e)
+        {
+            if (IsConnected())
+            {
+                // Refresh always uses the enrolled-student load, even for guests, and is not
+                // awaited, so the refresh spinner and busy overlay stop before the data arrives.
+                LoadDatafromDB(cou, true);
+                NewsList.EndRefresh();
+                IsBusy = false;
+            }
+            else
+            {
+                DependencyService.Get<Quanelio.Contracts.Services.General.IMessage>().ShortTime("برجاء الاتصال بالانترنت ..");
+
+                IsBusy = false;
+                NewsList.EndRefresh();
+            }
+        }
+
+    }
+
+}

@@ -1,0 +1,179 @@
+namespace Quanelio.Views {
+    using System;
+    using System.Threading.Tasks;
+    using Quanelio.Contracts.Services.General;
+    using Syncfusion.XForms.Buttons;
+    using Xamarin.Essentials;
+    using Xamarin.Forms;
+    
+    
+    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views/MasterDetVisitorPage.xaml")]
+    public partial class MasterDetVisitorPage : global::Xamarin.Forms.MasterDetailPage {
+        
+        #pragma warning disable 1591, 0169, 0414
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::Xamarin.Forms.Label lblname;
+        
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private global::Xamarin.Forms.Label lblemail;
+        #pragma warning restore 1591, 0169, 0414
+        
+        /// <summary>
+        /// Shell page for guest users: the detail area always starts on the course catalogue, and
+        /// every menu handler replaces Detail with a new NavigationPage and closes the menu.
+        /// </summary>
+        public MasterDetVisitorPage() {
+            InitializeComponent();
+            NavigationPage b = new NavigationPage(new CourseCataloge());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            // The Properties keys may be absent (no login saved); the indexer then throws, which
+            // is swallowed so the labels stay empty and the page still opens.
+            try {
+                lblname.Text = Application.Current.Properties["StudentName"].ToString();
+                lblemail.Text = Application.Current.Properties["StudentEmail"].ToString();
+            } catch (Exception) {
+            }
+            // Detail is set after the labels are filled, and the catch above cannot skip it, so a
+            // missing name or e-mail never leaves the page without a detail page.
+            Detail = b;
+            // Starting with the menu hidden shows the catalogue first.
+            IsPresented = false;
+        }
+        
+        private void ShowALL(object sender, EventArgs args) {
+            // A fresh NavigationPage each time discards the previous detail's back stack, so back
+            // navigation never returns to the page left through the menu.
+            NavigationPage b = new NavigationPage(new CourseCataloge());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            // Assigning Detail before IsPresented = false means the closing menu reveals the new
+            // page instead of the old one.
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void Showfav(object sender, EventArgs args) {
+            NavigationPage b = new NavigationPage(new About());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void Settings(object sender, EventArgs args) {
+            NavigationPage b = new NavigationPage(new PrivacyPage());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void Fadl(object sender, EventArgs args) {
+        }
+        
+        private void adab(object sender, EventArgs args) {
+        }
+        
+        private void ShareApp(object sender, EventArgs args) {
+            NavigationPage b = new NavigationPage(new NotifyPage());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void MyCourses(object sender, EventArgs args) {
+            NavigationPage b = new NavigationPage(new MyCourseList());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        /// <summary>
+        /// Returns a completed task without doing anything.
+        /// </summary>
+        private Task Share(object sender, EventArgs args) {
+            return Task.CompletedTask;
+        }
+        
+        private void change(object sender, EventArgs args) {
+            NavigationPage b = new NavigationPage(new ChangePasswordPage());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void close(object sender, EventArgs args) {
+            ExitConfirmation();
+        }
+        
+        /// <summary>
+        /// async void because it is started from an event handler; exceptions thrown after the
+        /// await go nowhere, so the catch below must handle them all.
+        /// </summary>
+        private async void ExitConfirmation() {
+            // Only the affirmative button (first choice) returns true; cancelling leaves the saved
+            // login untouched.
+            if (await DisplayAlert("منصة التعلم", "هل تود الخروج من التطبيق؟", "نعم", "لا")) {
+                try {
+                    // Every saved login field is cleared before closing, so the next launch finds
+                    // no remembered student or visitor flag.
+                    Quanelio.Utility.Settings.LastUsedStudentID = null;
+                    Quanelio.Utility.Settings.LastUsedStudentEmail = null;
+                    Quanelio.Utility.Settings.LastUsedStudentName = null;
+                    Quanelio.Utility.Settings.LastUsedStudentMask = null;
+                    Quanelio.Utility.Settings.LastUsedIsVisitor = null;
+                    DependencyService.Get<ICloseApp>().CloseApp();
+                } catch (Exception c) {
+                    DependencyService.Get<IMessage>().LongTime(c.Message);
+                    DependencyService.Get<ICloseApp>().CloseApp();
+                }
+            }
+        }
+        
+        private void Notification_Tapped(object sender, EventArgs e) {
+            NavigationPage b = new NavigationPage(new NotificationPage());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void About_Tapped(object sender, EventArgs e) {
+            NavigationPage b = new NavigationPage(new AboutAppPage());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void TapGestureRecognizer_Tapped(object sender, EventArgs e) {
+            NavigationPage b = new NavigationPage(new OnlineLectPage());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void Practice_Tapped(object sender, EventArgs e) {
+            // PracticePage is given null here, the guest entry with no preset argument.
+            NavigationPage b = new NavigationPage(new PracticePage(null));
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+        
+        private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e) {
+            NavigationPage b = new NavigationPage(new ServicesPage());
+            b.BarBackgroundColor = Color.White;
+            b.BarTextColor = Color.Black;
+            Detail = b;
+            IsPresented = false;
+        }
+    }
+}

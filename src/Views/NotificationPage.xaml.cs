@@ -1,0 +1,148 @@
+using Quanelio.Base;
+using Quanelio.Contracts.Services.General;
+using Quanelio.Model;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Quanelio.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class NotificationPage : BasePage
+    {
+        int lstcount;
+        string encparentid = string.Empty;
+
+        public NotificationPage()
+        {
+            InitializeComponent();
+            LoadData();
+        }
+
+        private void LoadData()
+        {
+            if (IsConnected())
+            {
+                // The overlay and indicator bind IsBusy on this page, so the context must be set
+                // before loading toggles it.
+                BindingContext = this;
+                LoadDatafromDB(true);
+            }
+            else
+            {
+                DependencyService.Get<IMessage>().ShortTime("برجاء الاتصال بالانترنت ..");
+                IsBusy = false;
+            }
+        }
+
+        /// <summary>
+        /// async void: callers cannot await this, so code after a call runs before the
+        /// notifications arrive; exceptions are caught below because none can reach a caller.
+        /// </summary>
+        private async void LoadDatafromDB(bool ShowLoading)
+        {
+       
+            if (ShowLoading)
+            {
+                IsBusy = true;
+            }
+
+            var NewsBll = new NotificationsBll();
+            try
+            {
+                IEnumerable<Notification> resultNews = await NewsBll.GetAllNotificationsAsync();
+                if (resultNews != null)
+                {
+                    lstcount = resultNews.Count();
+                    NewsList.ItemsSource = resultNews;
+                    if (ShowLoading)
+                    {
+                        IsBusy = false;
+                    }
+                }
+                else
+                {
+                    // Only a null result shows the empty message; an empty list keeps the list
+                    // visible with no rows.
+                    Framenodata.IsVisible = true;
+                    NewsList.IsVisible = false;
+                    lblnodata.Text = "لا توجد لديك اشعارات";
+                    IsBusy = false;
+                }
+            }
+            catch (Exception)
+            {
+                DependencyService.Get<IMessage>().ShortTime("Cannot retrieve notifications at this time , please try again later..");
+                IsBusy = false;
+            }
+           
+
+          
+
+        }
+
+
+        private void NewsList_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            var lst = e.SelectedItem as Notification;
+            try
+            {
+                if (!string.IsNullOrEmpty(lst.URL))
+                {
+                    
+                    try
+                    {
+                        
+                        // The student id is appended only when set; it starts empty and nothing
+                        // here assigns it, so the plain URL is opened.
+                        if (!string.IsNullOrEmpty(encparentid))
+                        {
+                            Device.OpenUri(new System.Uri(lst.URL + "?StudentIDID=" + encparentid));
+
+                        }
+                        else
+                        {
+                            Device.OpenUri(new System.Uri(lst.URL));
+                        }
+                    }
+                    catch (Exception)
+                    {
+
+                    }
+                }
+            }
+            catch(Exception)
+            {
+
+            }
+           
+            // Clearing the selection lets the same notification be tapped again; this re-raises
+            // ItemSelected with a null item, which the outer catch absorbs.
+            NewsList.SelectedItem = null;
+        }
+
+        private void NewsList_Refresh(object sender, EventArgs e)
+        {
+            if (IsConnected())
+            {
+                // Not awaited, so EndRefresh and IsBusy = false run while the fetch is still in
+                // flight; the spinner overlay clears before data loads.
+                LoadDatafromDB(true);
+                NewsList.EndRefresh();
+                IsBusy = false;
+            }
+            else
+            {
+                DependencyService.Get<IMessage>().ShortTime("برجاء الاتصال بالانترنت ..");
+                IsBusy = false;
+                NewsList.EndRefresh();
+
+            }
+        }
+
+
+    }
+}

@@ -1,0 +1,85 @@
+using Quanelio.Base;
+using Quanelio.Helpers;
+using Quanelio.Model;
+using Quanelio.Contracts.Services.General;
+using System;
+using Xamarin.Forms.Xaml;
+using Xamarin.Forms;
+
+namespace Quanelio.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ShowPractice : BasePage
+    {
+        Assignment ass;
+        int qno,stdid = int.Parse(App.Current.Properties["StudentID"].ToString());
+        public ShowPractice(Assignment assignment)
+        {
+            InitializeComponent();
+            if (assignment != null)
+            {
+                ass = assignment;
+                DeleteAnswers();
+                qno = 1; 
+                ShowQuestions(qno);
+            }
+
+        }
+
+        async void ShowQuestions(int qno)
+        {
+            web.Source = "http://learning.example/TakePractice/ShowQuestion?qno=" + qno + "&pid=" + Security.Encrypt(ass.ID.ToString()) + "&studentid=" + stdid;
+        }
+
+        async void DeleteAnswers()
+        {
+            PracticeBll ps = new PracticeBll();
+              await   ps.DeleteStudentAnswer(ass.ID, stdid);
+        }
+
+        void btnprev_Clicked(object sender, System.EventArgs e)
+        {
+            if (qno > 1)
+            {
+                qno--;
+                ShowQuestions(qno);
+            }
+        }
+
+        void btnnext_Clicked(object sender, System.EventArgs e)
+        {
+            if (qno < ass.NoofQuestions)
+            {
+                qno++;
+                ShowQuestions(qno);
+            }
+            else if (qno == ass.NoofQuestions)
+            {
+                DependencyService.Get<IMessage>().ShortTime("انتهت الاسئلة");
+            }
+        }
+
+        void web_Navigating(object sender, WebNavigatingEventArgs e)
+        {
+            web.Opacity = 0.2;
+            stkbusy.IsVisible = true;
+        }
+
+        async void web_Navigated(object sender, WebNavigatedEventArgs e)
+        {
+            if (e.Result == WebNavigationResult.Success)
+            {
+                stkbusy.IsVisible = false;
+                stkbut.IsVisible = true;
+                web.Opacity = 1;
+            }
+            else if (e.Result == WebNavigationResult.Timeout || e.Result == WebNavigationResult.Failure)
+            {
+                stkbusy.IsVisible = false;
+                stkbut.IsVisible = false;
+                DependencyService.Get<IMessage>().ShortTime("حدث خطأ ..يرجي المحاولة لاحقاً");
+            }
+            stkbusy.IsVisible = false;
+        }
+    }
+}

@@ -1,0 +1,228 @@
+    using System;
+    using System.Linq;
+    using Xamarin.Forms;
+    using Syncfusion.ListView.XForms;
+    using Quanelio.Contracts.Services.General;
+    using Quanelio.Base;
+    using Quanelio.Model;
+
+namespace Quanelio.Views
+{
+    public partial class VideoList : BasePage
+    {
+
+        private Course co;
+
+        public VideoList(Course c, string typ)
+        {
+            LoadData(c, typ);
+        }
+
+        private async void LoadData(Course c, string typ)
+        {
+            DependencyService.Get<IOrientationService>().Portrait();
+
+            InitializeComponent();
+
+            co = c;
+
+            while (true)
+            {
+                if (IsConnected())
+                {
+                    this.BindingContext = this;
+
+                    if (Application.Current.Properties["IsVisitor"].ToString() != "True")
+                    {
+                        LoadDatafromDB(c, typ, true);
+                    }
+                    else
+                    {
+                        LoadDatafromDBVisitor(c, typ, true);
+                    }
+
+                    break;
+                }
+                else
+                {
+                    IsBusy = false;
+                    busyindicator.IsBusy = false;
+                    busyindicator.IsVisible = false;
+
+                    if (!(await DisplayAlert("Learning Center", "برجاء الاتصال بالانترنت ..", "Try again", "Cancel")))
+                    {
+                        break;
+                    }
+                }
+            }
+        }
+        private async void LoadDatafromDBVisitor(Course c, string typ, bool ShowLoading)
+        {
+            string[] StudentMask = Application.Current.Properties["StudentMask"].ToString().Split(';');
+
+            string auth = StudentMask[1].ToString();
+
+            if (ShowLoading)
+            {
+                IsBusy = true;
+                busyindicator.IsBusy = true;
+                busyindicator.IsVisible = true;
+            }
+
+
+            var n = new CourseBll();
+
+            try
+            {
+                var res = await n.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
+
+                var b = await n.GetVedios(c.ID, auth, typ);
+
+                if (b == null)
+                {
+                    IsBusy = false;
+                    busyindicator.IsBusy = false;
+                    busyindicator.IsVisible = false;
+                    DependencyService.Get<IMessage>().ShortTime("لا يوجد محاضرات متاحة لهذه المادة ");
+                    return;
+                }
+
+                if (ShowLoading)
+                {
+                    var ls = b;
+
+                    if (ls.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList().Count > 0)
+                    {
+                        lstvedios.ItemsSource = ls.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList();
+                    }
+
+                    IsBusy = false;
+                    busyindicator.IsBusy = false;
+                    busyindicator.IsVisible = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                IsBusy = false;
+                busyindicator.IsBusy = false;
+                busyindicator.IsVisible = false;
+            }
+
+
+
+        }
+        private async void LoadDatafromDB(Course c, string typ, bool ShowLoading)
+        {
+
+
+            string[] StudentMask = Application.Current.Properties["StudentMask"].ToString().Split(';');
+
+            string auth = StudentMask[1].ToString();
+
+            if (ShowLoading)
+            {
+                IsBusy = true;
+                busyindicator.IsBusy = true;
+                busyindicator.IsVisible = true;
+            }
+
+
+            var n = new CourseBll();
+
+            try
+            {
+                var ass = await n.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
+
+
+                var b = await n.GetVedios(c.ID, auth, typ);
+
+                if (b == null)
+                {
+                    IsBusy = false;
+                    busyindicator.IsBusy = false;
+                    busyindicator.IsVisible = false;
+                    return;
+                }
+
+                if (ShowLoading)
+                {
+                    var ls = b;
+
+                    if (ass)
+                    {
+                        lstvedios.ItemsSource = ls;
+                    }
+                    else if (ls.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList().Count > 0)
+                    {
+                        lstvedios.ItemsSource = ls.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList();
+                    }
+                    else
+                    {
+                        DependencyService.Get<IMessage>().ShortTime("لا يوجد محاضرات متاحة لهذه المادة ");
+                    }
+
+                    IsBusy = false;
+                    busyindicator.IsBusy = false;
+                    busyindicator.IsVisible = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                IsBusy = false;
+                busyindicator.IsBusy = false;
+                busyindicator.IsVisible = false;
+            }
+
+
+
+        }
+        Command vedioTapCommand;
+        public Command VedioTapCommand => vedioTapCommand ??
+               (vedioTapCommand = new Command(OnCourseTapped));
+
+        private async void OnCourseTapped(object obj)
+        {
+            Video v = (Video)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
+
+            if (!v.IsYoutube)
+            {
+                try
+                {
+
+                    ContentPage playpage;
+
+                    if (v.No == 1)
+                    {
+                        playpage = new PlayWebVideoPage(co, v.ID, v.URL, true, true);
+                    }
+                    else
+                    {
+                        playpage = new PlayWebVideoPage(co, v.ID, v.URL, true, false);
+                    }
+                    Application.Current.Properties["Direction"] = "L";
+
+                    Application.Current.MainPage = playpage;
+
+                    lstvedios.SelectedItem = null;
+                }
+                catch (Exception ex)
+                {
+
+
+                }
+            }
+            else
+            {
+
+                try
+                {
+                    Device.OpenUri(new Uri(v.URL));
+                }
+                catch (Exception ex)
+                {
+
+                }
+            }
+        }
+    }
+}
