@@ -2,12 +2,10 @@ using System;
 using Quanelio.Base;
 using Quanelio.Services;
 using Quanelio.Services.General;
-using Quanelio.Services.IService;
 using Quanelio.Utility;
 using Syncfusion.Licensing;
 using Xamarin.Forms;
 using Newtonsoft.Json;
-using Quanelio.Models;
 using Plugin.FirebasePushNotification;
 using Quanelio.Views;
 

@@ -54,6 +54,12 @@ namespace Quanelio.Model
 
         public int NoofVedios { get; set; }
 
+        [JsonProperty("categoryID")]
+        public int CategoryID { get; set; }
+
+        [JsonProperty("level")]
+        public string Level { get; set; }
+
         [JsonProperty("instructor")]
         public Instructor Instructor { get; set; }
 

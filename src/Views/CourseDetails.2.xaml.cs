@@ -1,19 +1,12 @@
 using System;
-using System.Collections.Generic;
-using Syncfusion.DataSource;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Quanelio.Models;
-using Quanelio.Services.ServiceImplementation;
-using Quanelio.Helpers;
-using Plugin.Settings;
-using Plugin.Share;
-using Plugin.Share.Abstractions;
 
 namespace Quanelio.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    using Style = Xamarin.Forms.Style;
+
     public partial class CourseDetails : BasePage
     {
         private Label lbltitle;
@@ -241,7 +234,7 @@ namespace Quanelio.Views
             detailsGrid.Children.Add(bottomSeparator);
 
             btngroup = CreateActionButton("جروب المادة", 6);
-            btngroup.Clicked += Btngroup_Clicked;
+            btngroup.Clicked += btngroup_Clicked;
             detailsGrid.Children.Add(btngroup);
 
             btnshare = CreateActionButton("شارك", 7);
@@ -249,7 +242,7 @@ namespace Quanelio.Views
             detailsGrid.Children.Add(btnshare);
 
             btncontent = CreateActionButton("فيديوهات المادة", 8);
-            btncontent.Clicked += Btncontent_Clicked;
+            btncontent.Clicked += btncontent_Clicked;
             detailsGrid.Children.Add(btncontent);
 
             btndocs = CreateActionButton("ملفات المادة", 9);
@@ -313,71 +306,5 @@ namespace Quanelio.Views
             return null;
         }
 
-
-        async void Btngroup_Clicked(object sender, EventArgs e)
-        {
-            // "0" is the default when no UserId is stored, so a missing or "0" id counts as signed
-            // out and the user is sent to sign in first.
-            if (CrossSettings.Current.GetValueOrDefault("UserId", "0") == "0")
-            {
-                // The login page is pushed modally inside its own NavigationPage, so it has a
-                // navigation bar and sits over this page instead of joining its stack.
-                await this.Navigation.PushModalAsync(new NavigationPage(new Login()));
-
-            }
-            else
-            {
-                await this.Navigation.PushAsync(new Chat());
-            }
-        }
-
-
-        async void Btnshare_Clicked(object sender, EventArgs e)
-        {
-            // On platforms without share support the tap does nothing.
-            if (CrossShare.IsSupported)
-            {
-                // The link uses the static Globalstatic.courseid, not anything held by this page,
-                // so it must be set before sharing.
-                await CrossShare.Current.Share(new ShareMessage
-                {
-                    Title = "كورسات",
-                    Text = "مادة " + lbltitle.Text + "\n" + "https://www.lessons.example/Main/SingleLesson?pid=" + Globalstatic.courseid
-
-                });
-            }
-        }
-
-        async void Btncontent_Clicked(object sender, EventArgs e)
-        {
-            if (CrossSettings.Current.GetValueOrDefault("UserId", "0") == "0")
-            {
-                await this.Navigation.PushModalAsync(new NavigationPage(new Login()));
-
-            }
-            else
-            {
-                await this.Navigation.PushAsync(new CourseVedio());
-            }
-        }
-
-        async void btndocs_Clicked(object sender, EventArgs e)
-        {
-            if (CrossSettings.Current.GetValueOrDefault("UserId", "0") == "0")
-            {
-                await this.Navigation.PushModalAsync(new NavigationPage(new Login()));
-
-            }
-            else
-            {
-                await this.Navigation.PushAsync(new CourseFiles());
-            }
-        }
-
-        async void btnpractice_Clicked(object sender, EventArgs e)
-        {
-            // Unlike the chat, videos and files buttons, exercises open without the sign-in check.
-            await this.Navigation.PushAsync(new CourseExam());
-        }
     }
 }

@@ -1,5 +1,3 @@
-using Quanelio.Contracts.Services.Sql;
-using Quanelio.Extension;
 using Quanelio.Model;
 using Plugin.Connectivity;
 using Xamarin.Forms;
@@ -7,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Quanelio.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CourseDetails : BasePage
     {
         /// <summary>
@@ -168,34 +165,6 @@ namespace Quanelio.Views
             }
         }
 
-        private async void btnshare_Clicked(object sender, System.EventArgs e)
-        {
-            if (IsConnected())
-            {
-                Base.StudentBll objBLL = new Base.StudentBll();
-                // This check differs from the other handlers. Here, any value other than "True"
-                // goes through the device check.
-                if(Application.Current.Properties["IsVisitor"].ToString() != "True")
-                {
-                    await objBLL.ValidateDevice(int.Parse(Utility.Settings.LastUsedStudentID));
-                    if(Application.Current.Properties["IsDeviceValid"].ToString() == "True")
-                    {
-                        await Navigation.PushAsync(new StudentPage(course));
-                    }
-                    else
-                    {
-                        DependencyService.Get<Contracts.Services.General.IMessage>().LongTime("تم تفعيل حسابك على جهاز اخر ");
-                    }
-                }
-                else
-                    await Navigation.PushAsync(new StudentPage(course));
-            }
-            else
-            {
-                bool answer = await DisplayAlert("Bright Path Learning", "برجاء الاتصال بالانترنت ..", "Try again", "Cancel");
-                if (answer) btnshare_Clicked(null,null);
-            }
-        }
 
         /// <summary>
         /// WhatsappGroup is not awaited. It catches its own exceptions, so nothing surfaces here.

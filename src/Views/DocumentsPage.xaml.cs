@@ -6,7 +6,6 @@ using Quanelio.Base;
 using Quanelio.Model;
 
 using Quanelio.Helpers;
-using Quanelio.Base.GeneralServices;
 using Plugin.Connectivity;
 namespace Quanelio.Views
 {
@@ -114,9 +113,9 @@ namespace Quanelio.Views
             {
                 var cou = new CourseBll();
                 // Throws, and lands in the catch below, if "StudentID" is missing or not an
-                // integer; the result of the check is not used, so documents load regardless.
-                await cou.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
-                var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, false);
+                // integer; a student not enrolled in the course gets its free files only.
+                var assigned = await cou.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
+                var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, !assigned);
 
                 if (CourseaAtt != null)
                 {
@@ -160,6 +159,7 @@ namespace Quanelio.Views
                 // Throws UriFormatException on a null, empty or relative link, and this handler
                 // has no catch.
                 Device.OpenUri(new Uri(item.LinkURL.Trim()));
+                LogData(item.LinkURL.Trim());
                 // Clearing the selection lets the same entry be tapped again to reopen it.
                 NewsList.SelectedItem = null;
             }
@@ -175,7 +175,7 @@ namespace Quanelio.Views
                 string docname = filename.Substring(filename.LastIndexOf("/"), filename.Length - filename.LastIndexOf("/"));
                 string docname1 = docname.Replace(".", "_");
                 string docname2 = docname1.Replace("/", "");
-                bool result = await LogToFireBase("show doc " + filename, "docs", "Action", 0, 0, 0);
+                await LogToFireBase("show doc " + filename, "docs", "Action", 0, 0, 0);
 
 
             }
@@ -191,9 +191,9 @@ namespace Quanelio.Views
         {
             if (IsConnected())
             {
-                // Refresh always uses the enrolled-student load, even for guests, and is not
+                // Refresh takes the same member or guest load as opening the page, and is not
                 // awaited, so the refresh spinner and busy overlay stop before the data arrives.
-                LoadDatafromDB(cou, true);
+                LoadData(cou);
                 NewsList.EndRefresh();
                 IsBusy = false;
             }

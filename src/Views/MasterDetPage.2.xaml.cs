@@ -1,12 +1,8 @@
 using System;
 using Quanelio.Base;
 using Quanelio.Contracts.Services.General;
-using Quanelio.Models;
 using Quanelio.Utility;
 using Quanelio.Views;
-using Quanelio.Contracts.Services.NoneAccountancy;
-using Quanelio.Contracts.Services.Visitor;
-using Quanelio.Contracts.Services.Events;
 using Xamarin.Forms;
 using Quanelio.Model;
 
@@ -39,11 +35,11 @@ namespace Quanelio.Views
 
                         // The saved login is cleared before closing so the blocked student is not
                         // signed in again on next launch.
-                        Settings.LastUsedStudentID = null;
-                        Settings.LastUsedStudentEmail = null;
-                        Settings.LastUsedStudentName = null;
-                        Settings.LastUsedStudentMask = null;
-                        Settings.LastUsedIsVisitor = null;
+                        Quanelio.Utility.Settings.LastUsedStudentID = null;
+                        Quanelio.Utility.Settings.LastUsedStudentEmail = null;
+                        Quanelio.Utility.Settings.LastUsedStudentName = null;
+                        Quanelio.Utility.Settings.LastUsedStudentMask = null;
+                        Quanelio.Utility.Settings.LastUsedIsVisitor = null;
 
                         Xamarin.Forms.DependencyService.Get<ICloseApp>().CloseApp();
                     }

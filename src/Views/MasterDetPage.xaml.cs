@@ -1,5 +1,4 @@
 using System;
-using Quanelio.Contracts.Parents.General;
 using Quanelio.Contracts.Services.General;
 using Quanelio.Services.General;
 using Quanelio.Utility;
@@ -19,7 +18,7 @@ namespace Quanelio.Views
             this.InitializeComponent();
             // Started without await from the constructor, so it runs in the background and the
             // page finishes building before it completes.
-            ChkIsBlackList();
+            checkIfStudentIsBlackList();
             NavigationPage nav = new NavigationPage(new CourseCataloge())
             {
                 BarBackgroundColor = Color.White,
@@ -46,49 +45,6 @@ namespace Quanelio.Views
             IsPresented = false;
         }
 
-        /// <summary>
-        /// Runs only when a connection is reported, and only for students whose "StudentisVisitor"
-        /// property is not exactly "TRUE" (case-sensitive). A missing property key throws and is
-        /// swallowed by the catch, so the method then does nothing.
-        /// </summary>
-        private async void ChkIsBlackList()
-        {
-
-            var Obj = new ConnectionService();
-            if (Obj.IsConnected)
-            {
-                var conn = new ConnectionService();
-                if (conn.IsConnected)
-                {
-                   
-                    try
-                    {
-                        if (App.Current.Properties["StudentisVisitor"].ToString() != "TRUE")
-                        {
-
-                            IActivationRepository nAdd = new ActivationRepository();
-
-                            IActivationRepository stdService = new ActivationRepository();
-                            // Pairs the student ID with the device MAC address returned by the
-                            // platform service.
-                            string mac = DependencyService.Get<IMacAddressService>().GetMacAddress();
-                            RequestFilter reqF = new RequestFilter();
-                            reqF.Requestname = "アクション";
-                            reqF.Num1 = App.Current.Properties["StudentID"].ToString();
-                            reqF.Num2 = mac;
-                        }
-                      
-                    }
-                    catch (Exception)
-                    {
-
-                   
-                    }
-                  
-                }
-              
-            }
-        }
 
         /// <summary>
         /// Reports the same connectivity state that ConnectionService exposes at the moment of the

@@ -8,16 +8,7 @@ namespace Quanelio.Views {
     
     
     [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views/MasterDetVisitorPage.xaml")]
     public partial class MasterDetVisitorPage : global::Xamarin.Forms.MasterDetailPage {
-        
-        #pragma warning disable 1591, 0169, 0414
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.Label lblname;
-        
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private global::Xamarin.Forms.Label lblemail;
-        #pragma warning restore 1591, 0169, 0414
         
         /// <summary>
         /// Shell page for guest users: the detail area always starts on the course catalogue, and

@@ -1,7 +1,5 @@
 using System;
 using Quanelio.Base;
-using Quanelio.Common;
-using Quanelio.Common.CustomControls;
 using Quanelio.Contracts.Services;
 using Quanelio.Contracts.Services.General;
 using Quanelio.Model;

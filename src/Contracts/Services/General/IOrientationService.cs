@@ -1,0 +1,7 @@
+namespace Quanelio.Contracts.Services.General
+{
+  public  interface IOrientationService
+    {
+        void Portrait();
+    }
+}

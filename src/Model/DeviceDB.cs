@@ -1,0 +1,7 @@
+namespace Quanelio.Model
+{
+    public class DeviceDB
+    {
+        public string DeviceGUID { get; set; }
+    }
+}
