@@ -4,6 +4,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using Microsoft.AspNetCore.Builder;
+using Plugin.Connectivity;
+using Plugin.Connectivity.Abstractions;
 using Quanelio.Host;
 using Xamarin.Forms;
 using Xunit;
@@ -19,7 +21,8 @@ namespace Quanelio.Tests
     public abstract class Session : IDisposable
     {
         protected readonly WebApplication Api;
-        readonly string dataFolder = Path.Combine(Path.GetTempPath(), "quanelio-tests", Guid.NewGuid().ToString("N"));
+        readonly IConnectivity machine = CrossConnectivity.Current;
+        protected readonly string dataFolder = Path.Combine(Path.GetTempPath(), "quanelio-tests", Guid.NewGuid().ToString("N"));
 
         protected Session()
         {
@@ -32,6 +35,55 @@ namespace Quanelio.Tests
         }
 
         protected static Phone Start() => Phone.Start(() => new App());
+
+        /// <summary>A session as the login page saves it, so the next start restores it.</summary>
+        protected static void Saved(string id, string name, string mask, string isVisitor)
+        {
+            Quanelio.Utility.Settings.LastUsedStudentID = id;
+            Quanelio.Utility.Settings.LastUsedStudentName = name;
+            Quanelio.Utility.Settings.LastUsedStudentEmail = name + "@students.example";
+            Quanelio.Utility.Settings.LastUsedStudentMask = mask;
+            Quanelio.Utility.Settings.LastUsedIsVisitor = isVisitor;
+        }
+
+        protected static Phone Ahmed() => LogIn("ahmed", "pass123");
+
+        protected static Phone Visitor()
+        {
+            var phone = Start();
+            phone.Tap("(الدخول كزائر)");
+            return phone;
+        }
+
+        protected static void Menu(Phone phone, string entry)
+        {
+            phone.OpenMenu();
+            phone.Tap(entry);
+        }
+
+        /// <summary>The catalogue's first category, its first course (HCM101), then a button there.</summary>
+        protected static void OpenCourseButton(Phone phone, string button)
+        {
+            phone.Tap("الإدارة الصحية");
+            phone.Tap("HCM101");
+            phone.Tap(button);
+        }
+
+        protected void GoOffline() => CrossConnectivity.Current = new Offline();
+
+        protected string ApiState() => new HttpClient().GetStringAsync(Api.Urls.First() + "/state").GetAwaiter().GetResult();
+
+        protected string AppLog()
+        {
+            var file = Path.Combine(dataFolder, "firebase", "courses-app.example", "AppLog.json");
+            return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
+
+        class Offline : IConnectivity
+        {
+            public bool IsConnected => false;
+            public event ConnectivityChangedEventHandler ConnectivityChanged { add { } remove { } }
+        }
 
         /// <summary>Starts on the login page and logs in; the screen then shows what followed.</summary>
         protected static Phone LogIn(string user, string password)
@@ -59,6 +111,7 @@ namespace Quanelio.Tests
 
         public void Dispose()
         {
+            CrossConnectivity.Current = machine;
             Api.StopAsync().GetAwaiter().GetResult();
             Directory.Delete(dataFolder, true);
         }

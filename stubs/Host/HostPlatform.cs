@@ -30,7 +30,14 @@ namespace Quanelio.Host
 
         public MainThread()
         {
+            // The app's awaits hop through the thread pool before its requests start; enough
+            // threads keep a hop from waiting behind the pumping thread.
+            ThreadPool.SetMinThreads(Math.Max(16, Environment.ProcessorCount * 4), 16);
             DiagnosticListener.AllListeners.Subscribe(new HttpWatch(this));
+            // HttpClient makes its diagnostic listener on first use; make it now, so the first
+            // request is counted too.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
+                typeof(HttpClient).Assembly.GetType("System.Net.Http.DiagnosticsHandler").TypeHandle);
         }
 
         public override void Post(SendOrPostCallback d, object state) => queue.Add((d, state));
