@@ -50,6 +50,7 @@ namespace Quanelio.Tests
 
         protected static Phone Visitor()
         {
+            Quanelio.Utility.Settings.LastUsedStudentID = null;
             var phone = Start();
             phone.Tap("(الدخول كزائر)");
             return phone;
@@ -88,6 +89,7 @@ namespace Quanelio.Tests
         /// <summary>Starts on the login page and logs in; the screen then shows what followed.</summary>
         protected static Phone LogIn(string user, string password)
         {
+            Quanelio.Utility.Settings.LastUsedStudentID = null;
             var phone = Start();
             phone.Type("1", user);
             phone.Type("2", password);
