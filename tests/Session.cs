@@ -28,11 +28,14 @@ namespace Quanelio.Tests
         {
             Directory.CreateDirectory(dataFolder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dataFolder);
-            Api = ApiServer.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            Api = ApiServer.Create(new[] { "--urls", "http://127.0.0.1:0" }, DataFile());
             Api.StartAsync().GetAwaiter().GetResult();
             HttpClient.DefaultProxy = new WebProxy(Api.Urls.First());
             Quanelio.Utility.Constants.NoofDisplayScreens = 1;
         }
+
+        /// <summary>The API stand-in's data file; null for the one beside it.</summary>
+        protected virtual string DataFile() => null;
 
         protected static Phone Start() => Phone.Start(() => new App());
 
