@@ -10,5 +10,5 @@ dotnet build stubs/ApiServer/ApiServer.csproj -v q -nologo
 dotnet stubs/ApiServer/bin/Debug/net10.0/Quanelio.ApiServer.dll --urls "http://127.0.0.1:$PORT" &
 api=$!
 trap 'kill $api 2>/dev/null' EXIT
-until curl -s -o /dev/null "http://127.0.0.1:$PORT/state"; do sleep 0.3; done
+until (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null; do sleep 0.3; done
 HTTP_PROXY="http://127.0.0.1:$PORT" dotnet stubs/Host/bin/Debug/net10.0/Quanelio.Host.dll "$@"

@@ -1,8 +1,7 @@
 namespace Quanelio.Model
 {
-    /// <summary>The share message that the API serves.</summary>
+    /// <summary>The share message that the API serves; the app reads none of its fields.</summary>
     public class ShareApp
     {
-        public string Text { get; set; }
     }
 }

@@ -49,7 +49,6 @@ namespace Quanelio.Views
                 menu = new MasterDetPage();
             else
                 menu = new MasterDetVisitorPage();
-            Application.Current.Properties["Direction"] = "P";
             Application.Current.MainPage = menu;
             await ((NavigationPage)menu.Detail).PushAsync(new TabVedio(course));
         }

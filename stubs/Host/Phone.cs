@@ -267,6 +267,7 @@ namespace Quanelio.Host
                     screens = int.Parse(args[i + 1]);
             Quanelio.Utility.Constants.NoofDisplayScreens = screens;
             var phone = Start(() => new App());
+            Console.WriteLine("device id: " + phone.App.Properties["DeviceID"]);
             Console.WriteLine(Help);
             phone.Print();
             string line;
