@@ -56,7 +56,7 @@ namespace Quanelio.Host
             {
                 while (true)
                 {
-                    var wait = Volatile.Read(ref requestsInFlight) > 0 ? 5000 : 150;
+                    var wait = Volatile.Read(ref requestsInFlight) > 0 ? 5000 : 250;
                     if (!queue.TryTake(out var work, wait))
                     {
                         if (Volatile.Read(ref requestsInFlight) > 0)
