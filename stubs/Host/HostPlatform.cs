@@ -26,14 +26,15 @@ namespace Quanelio.Host
     public class MainThread : SynchronizationContext
     {
         readonly BlockingCollection<(SendOrPostCallback, object)> queue = new BlockingCollection<(SendOrPostCallback, object)>();
-        int requestsInFlight;
+        static int requestsInFlight;
 
-        public MainThread()
+        /// <summary>Once for the process: every phone's requests go through the one HttpClient stack.</summary>
+        static MainThread()
         {
             // The app's awaits hop through the thread pool before its requests start; enough
             // threads keep a hop from waiting behind the pumping thread.
             ThreadPool.SetMinThreads(Math.Max(16, Environment.ProcessorCount * 4), 16);
-            DiagnosticListener.AllListeners.Subscribe(new HttpWatch(this));
+            DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
             // HttpClient makes its diagnostic listener on first use; make it now, so the first
             // request is counted too.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
@@ -74,8 +75,6 @@ namespace Quanelio.Host
         /// <summary>Counts the HTTP requests under way, so that pumping waits for their answers.</summary>
         class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
         {
-            readonly MainThread owner;
-            public HttpWatch(MainThread owner) { this.owner = owner; }
             public void OnNext(DiagnosticListener listener)
             {
                 if (listener.Name == "HttpHandlerDiagnosticListener")
@@ -84,9 +83,9 @@ namespace Quanelio.Host
             public void OnNext(KeyValuePair<string, object> e)
             {
                 if (e.Key.EndsWith(".Start"))
-                    Interlocked.Increment(ref owner.requestsInFlight);
+                    Interlocked.Increment(ref requestsInFlight);
                 else if (e.Key.EndsWith(".Stop"))
-                    Interlocked.Decrement(ref owner.requestsInFlight);
+                    Interlocked.Decrement(ref requestsInFlight);
             }
             public void OnCompleted() { }
             public void OnError(Exception error) { }
