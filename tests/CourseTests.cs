@@ -185,7 +185,7 @@ namespace Quanelio.Tests
             Assert.IsType<ShowPractice>(Shown(phone));
             Assert.Contains("Practice تدريب الفصل الأول", AppLog());
             Assert.Contains("\"practiceId\":11,\"studentId\":1", ApiState());
-            Assert.Matches("web: http://learning.example/TakePractice/ShowQuestion\\?qno=1&pid=[A-Za-z0-9_-]+&studentid=1\\n", phone.Screen());
+            Assert.Matches("web: https://learning.example/TakePractice/ShowQuestion\\?qno=1&pid=[A-Za-z0-9_-]+&studentid=1\\n", phone.Screen());
 
             phone.Tap("(السابق)");
             Assert.Contains("qno=1&", phone.Screen());

@@ -25,7 +25,7 @@ namespace Quanelio.Base
         }
         public async Task<Student> GetStudentData(string user, string pass)
         {
-            string url = "http://api.example/api/Login/ChkAccount";
+            string url = "https://api.example/api/Login/ChkAccount";
             Student ss = new Student { Active = false, Email = null, ID = 0, Mask = null, Name = null, UserName = user, Password = pass };
 
             std =await _genericRepository.PostAsync<Student>(url,ss);
@@ -91,7 +91,7 @@ namespace Quanelio.Base
 
         public async Task ChangePassword(int userid, string pass)
         {
-            string url = "http://api.example/api/Login/Put?id=" + userid;
+            string url = "https://api.example/api/Login/Put?id=" + userid;
             await _genericRepository.PutAsync<string>(url, pass);
             
         }

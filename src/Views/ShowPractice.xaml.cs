@@ -28,7 +28,7 @@ namespace Quanelio.Views
 
         async void ShowQuestions(int qno)
         {
-            web.Source = "http://learning.example/TakePractice/ShowQuestion?qno=" + qno + "&pid=" + Security.Encrypt(ass.ID.ToString()) + "&studentid=" + stdid;
+            web.Source = "https://learning.example/TakePractice/ShowQuestion?qno=" + qno + "&pid=" + Security.Encrypt(ass.ID.ToString()) + "&studentid=" + stdid;
         }
 
         async void DeleteAnswers()

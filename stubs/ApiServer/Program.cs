@@ -2,7 +2,8 @@
 // route that the app's Bll files call, answered from data.json with the API's rules. State changes
 // (device bindings, passwords, logs, deleted answers) live in memory for the run. The app reaches it
 // through the proxy setting: requests come in proxy form (GET http://api.example/api/... HTTP/1.1),
-// so one server answers both hosts.
+// and HTTPS ones through a tunnel (Tls.cs), so one server answers both hosts. Credentials and practice
+// answers are taken over HTTPS only, as the API does.
 using System.Text.Json;
 
 ApiServer.Create(args).Run();
@@ -16,6 +17,7 @@ public static class ApiServer
     {
         var builder = WebApplication.CreateBuilder(args);
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
+        builder.WebHost.ConfigureKestrel(kestrel => kestrel.ConfigureEndpointDefaults(listen => listen.Use(Tls.Tunnel)));
         var app = builder.Build();
         var data = JsonSerializer.Deserialize<AcademyData>(
             File.ReadAllText(dataFile ?? Path.Combine(AppContext.BaseDirectory, "data.json")), JsonOptions);
@@ -30,6 +32,8 @@ public static class ApiServer
         bool Flag(string value) => value == "1" || string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
         StudentRecord Student(int id) => data.Students.FirstOrDefault(s => s.Id == id);
         StudentData Public(StudentRecord s) => new StudentData(s.Id, s.Name, s.Email, s.UserName, s.Name + ";" + s.Token, s.Active);
+        ValueTask<object> HttpsOnly(EndpointFilterInvocationContext context, EndpointFilterDelegate next) =>
+            context.HttpContext.Request.IsHttps ? next(context) : ValueTask.FromResult<object>(Results.StatusCode(StatusCodes.Status403Forbidden));
 
         // ---- Login and devices ----
         app.MapPost("/api/Login/ChkAccount", (StudentData login) =>
@@ -39,7 +43,7 @@ public static class ApiServer
                 var s = data.Students.FirstOrDefault(x => x.UserName == login.UserName && x.Password == login.Password);
                 return Results.Json(s == null ? null : Public(s));
             }
-        });
+        }).AddEndpointFilter(HttpsOnly);
         app.MapPost("/api/Login/ValidateDevice2", (int id, DeviceData device) =>
         {
             lock (gate)
@@ -76,7 +80,7 @@ public static class ApiServer
                 s.Password = password;
                 return Results.Json("changed");
             }
-        });
+        }).AddEndpointFilter(HttpsOnly);
 
         // ---- Courses and videos ----
         app.MapGet("/api/Category/GetCategories", () => List(data.Categories.Select(c =>
@@ -107,7 +111,7 @@ public static class ApiServer
             lock (gate)
                 data.DeletedAnswers.Add(new DeletedAnswer(pid, studentid, DateTime.UtcNow));
             return Results.Json("deleted");
-        });
+        }).AddEndpointFilter(HttpsOnly);
 
         // ---- Information ----
         app.MapGet("/api/Notifications/Get", () => List(data.Notifications));
