@@ -154,8 +154,12 @@ namespace Quanelio.Tests
         {
             var phone = Visitor();
             OpenCourseButton(phone, "(ملفات المادة)");
-            var list = ((DocumentsPage)Shown(phone)).FindByName<ListView>("NewsList");
-            phone.Do(() => list.BeginRefresh());
+            var page = (DocumentsPage)Shown(phone);
+            var list = page.FindByName<ListView>("NewsList");
+            var busyUntilLoaded = false;
+            phone.Do(() => { list.BeginRefresh(); busyUntilLoaded = list.IsRefreshing && page.IsBusy; });
+            Assert.True(busyUntilLoaded);
+            Assert.False(list.IsRefreshing || page.IsBusy);
             Assert.Contains("ملخص الفصل الأول", phone.Screen());
             Assert.DoesNotContain("بنك الأسئلة", phone.Screen());
         }

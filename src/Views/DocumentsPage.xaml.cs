@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Quanelio.Base;
@@ -27,7 +28,7 @@ namespace Quanelio.Views
 
         }
 
-        void LoadData(Course c)
+        Task LoadData(Course c)
         {
             if (IsConnected())
             {
@@ -35,9 +36,9 @@ namespace Quanelio.Views
                 // Throws if the "IsVisitor" key was never stored; only the exact string "False"
                 // takes the enrolled-student path, and any other value loads as a guest.
                 if (Application.Current.Properties["IsVisitor"].ToString() == "False")
-                    LoadDatafromDB(c, true);
+                    return LoadDatafromDB(c, true);
                 else
-                    LoadDataVisitorfromDB(c, true);
+                    return LoadDataVisitorfromDB(c, true);
 
 
             }
@@ -46,16 +47,16 @@ namespace Quanelio.Views
 
                 DependencyService.Get<Quanelio.Contracts.Services.General.IMessage>().ShortTime("برجاء الاتصال بالانترنت ..");
                 IsBusy = false;
+                return Task.CompletedTask;
             }
         }
 
 
 
         /// <summary>
-        /// Async void, so callers return before the load finishes and exceptions are caught only
-        /// inside this method.
+        /// Exceptions are caught inside this method, so the task it returns never fails.
         /// </summary>
-        private async void LoadDataVisitorfromDB(Course c, bool ShowLoading)
+        private async Task LoadDataVisitorfromDB(Course c, bool ShowLoading)
         {
             if (ShowLoading)
             {
@@ -69,9 +70,8 @@ namespace Quanelio.Views
                 var CourseBusinessObject = new CourseBll();
                 var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, true);
 
-                // A null result shows the no-files notice, but an empty list is bound as is,
-                // leaving a blank list with no notice.
-                if (CourseaAtt != null)
+                // A null or empty result shows the no-files notice.
+                if (CourseaAtt != null && CourseaAtt.Any())
                 {
                     lstcount = CourseaAtt.Count();
 
@@ -101,7 +101,7 @@ namespace Quanelio.Views
             }
 
         }
-        private async void LoadDatafromDB(Course c, bool ShowLoading)
+        private async Task LoadDatafromDB(Course c, bool ShowLoading)
         {
             if (ShowLoading)
             {
@@ -117,7 +117,7 @@ namespace Quanelio.Views
                 var assigned = await cou.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
                 var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, !assigned);
 
-                if (CourseaAtt != null)
+                if (CourseaAtt != null && CourseaAtt.Any())
                 {
                     lstcount = CourseaAtt.Count();
                     NewsList.ItemsSource = CourseaAtt;
@@ -156,10 +156,16 @@ namespace Quanelio.Views
 
 
 
-                // Throws UriFormatException on a null, empty or relative link, and this handler
-                // has no catch.
-                Device.OpenUri(new Uri(item.LinkURL.Trim()));
-                LogData(item.LinkURL.Trim());
+                // A null, empty or relative link cannot be opened: the error notice is shown.
+                try
+                {
+                    Device.OpenUri(new Uri(item.LinkURL.Trim()));
+                    LogData(item.LinkURL.Trim());
+                }
+                catch (Exception)
+                {
+                    DependencyService.Get<Quanelio.Contracts.Services.General.IMessage>().ShortTime("حدث خطأ ..يرجي المحاولة لاحقاً");
+                }
                 // Clearing the selection lets the same entry be tapped again to reopen it.
                 NewsList.SelectedItem = null;
             }
@@ -187,13 +193,13 @@ namespace Quanelio.Views
 
 
 
-        void NewsList_Refresh(object sender, EventArgs e)
+        async void NewsList_Refresh(object sender, EventArgs e)
         {
             if (IsConnected())
             {
-                // Refresh takes the same member or guest load as opening the page, and is not
-                // awaited, so the refresh spinner and busy overlay stop before the data arrives.
-                LoadData(cou);
+                // Refresh takes the same member or guest load as opening the page, and awaits it,
+                // so the refresh spinner and busy overlay stop when the data has arrived.
+                await LoadData(cou);
                 NewsList.EndRefresh();
                 IsBusy = false;
             }
