@@ -28,7 +28,7 @@ namespace Quanelio.Base
             catch (Exception e)
             {
 
-                return null;
+                throw;
 
             }
 
@@ -143,7 +143,7 @@ namespace Quanelio.Base
             }
             catch (Exception c)
             {
-
+                throw;
             }
 
 

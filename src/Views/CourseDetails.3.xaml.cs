@@ -15,13 +15,17 @@ namespace Quanelio.Views
         {
             if (IsConnected())
             {
-                // A bad image URI or a missing or non-numeric StudentID throws here. The exception
-                // is swallowed, so the labels below are still filled.
+                // A bad image URI or a missing or non-numeric StudentID throws here. Each is
+                // swallowed on its own, so a bad image still lets the group check run, and the
+                // labels below are still filled.
                 try
                 {
                     imgcourse.Source = ImageSource.FromUri(new System.Uri(c.ImageURL));
-                    // Runs after the image source is set. It checks the course field, not c, so
-                    // both must refer to the same course.
+                }
+                catch (System.Exception) { }
+                try
+                {
+                    // It checks the course field, not c, so both must refer to the same course.
                     chkWhatsapp(int.Parse(Application.Current.Properties["StudentID"].ToString()));
                 }
                 catch (System.Exception) { }

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -39,10 +40,10 @@ namespace Quanelio.Views
         }
 
         /// <summary>
-        /// async void: callers cannot await this, so code after a call runs before the
-        /// notifications arrive; exceptions are caught below because none can reach a caller.
+        /// Exceptions are caught below, so the task it returns never fails; a caller that does
+        /// not await it runs on before the notifications arrive.
         /// </summary>
-        private async void LoadDatafromDB(bool ShowLoading)
+        private async Task LoadDatafromDB(bool ShowLoading)
         {
        
             if (ShowLoading)
@@ -110,7 +111,7 @@ namespace Quanelio.Views
                     }
                     catch (Exception)
                     {
-
+                        DependencyService.Get<IMessage>().ShortTime("حدث خطأ ..يرجي المحاولة لاحقاً");
                     }
                 }
             }
@@ -124,13 +125,12 @@ namespace Quanelio.Views
             NewsList.SelectedItem = null;
         }
 
-        private void NewsList_Refresh(object sender, EventArgs e)
+        private async void NewsList_Refresh(object sender, EventArgs e)
         {
             if (IsConnected())
             {
-                // Not awaited, so EndRefresh and IsBusy = false run while the fetch is still in
-                // flight; the spinner overlay clears before data loads.
-                LoadDatafromDB(true);
+                // Awaited, so EndRefresh and IsBusy = false run when the data has loaded.
+                await LoadDatafromDB(true);
                 NewsList.EndRefresh();
                 IsBusy = false;
             }

@@ -106,6 +106,7 @@ namespace Quanelio.Views
                 IsBusy = false;
                 busyindicator.IsBusy = false;
                 busyindicator.IsVisible = false;
+                DependencyService.Get<IMessage>().ShortTime("غير قادر على استرجاع البيانات ..برجاء المحاولة لاحقاً");
             }
 
 
@@ -171,6 +172,7 @@ namespace Quanelio.Views
                 IsBusy = false;
                 busyindicator.IsBusy = false;
                 busyindicator.IsVisible = false;
+                DependencyService.Get<IMessage>().ShortTime("غير قادر على استرجاع البيانات ..برجاء المحاولة لاحقاً");
             }
 
 
@@ -220,7 +222,7 @@ namespace Quanelio.Views
                 }
                 catch (Exception ex)
                 {
-
+                    DependencyService.Get<IMessage>().ShortTime("حدث خطأ ..يرجي المحاولة لاحقاً");
                 }
             }
         }
