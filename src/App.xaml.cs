@@ -28,9 +28,8 @@ namespace Quanelio
             DbBll _dbBll = new DbBll();
             Application.Current.Properties["DeviceID"] = _dbBll.GetDeviceID();
             StartFirebase();
-            // An id that renders as an empty string means no saved session, so the login screen is
-            // shown.
-            if (!string.IsNullOrEmpty(Settings.LastUsedStudentID.ToString()))
+            // An empty id means no saved session, so the login screen is shown.
+            if (!string.IsNullOrEmpty(Settings.LastUsedStudentID))
             {
                 Application.Current.Properties["StudentName"] = Settings.LastUsedStudentName;
                 Application.Current.Properties["StudentEmail"] = Settings.LastUsedStudentEmail;
@@ -42,7 +41,7 @@ namespace Quanelio
                 Application.Current.Properties["Display"] = "Nulll";
                 // Only the exact text "False" opens the member menu. Any other value, including an
                 // empty one, opens the visitor menu.
-                if (Settings.LastUsedIsVisitor.ToString() == "False")
+                if (Settings.LastUsedIsVisitor == "False")
                 {
 		            MainPage = new MasterDetPage();
                 }
@@ -68,11 +67,11 @@ namespace Quanelio
             DbBll _dbBll = new DbBll();
             Application.Current.Properties["DeviceID"] = _dbBll.GetDeviceID();
 
-            if (!string.IsNullOrEmpty(Settings.LastUsedStudentID.ToString()))
+            if (!string.IsNullOrEmpty(Settings.LastUsedStudentID))
             {
                 // A stored id of "0" marks a visitor. IsVisitor is written as the text "True" or
                 // "False", not as a bool.
-                if (Settings.LastUsedStudentID.ToString()!="0")
+                if (Settings.LastUsedStudentID!="0")
                 {
                     Application.Current.Properties["IsVisitor"] = "False";
 		            MainPage = new MasterDetPage();
@@ -139,19 +138,19 @@ namespace Quanelio
         /// </summary>
         protected async override void OnStart()
         {
-            if (!string.IsNullOrEmpty(Settings.LastUsedStudentID.ToString()))
+            if (!string.IsNullOrEmpty(Settings.LastUsedStudentID))
             {
-                Application.Current.Properties["StudentName"] = Settings.LastUsedStudentName.ToString();
-                Application.Current.Properties["StudentEmail"] = Settings.LastUsedStudentEmail.ToString();
-                Application.Current.Properties["StudentID"] = Settings.LastUsedStudentID.ToString();
-                Application.Current.Properties["StudentMask"] = Settings.LastUsedStudentMask.ToString();
+                Application.Current.Properties["StudentName"] = Settings.LastUsedStudentName;
+                Application.Current.Properties["StudentEmail"] = Settings.LastUsedStudentEmail;
+                Application.Current.Properties["StudentID"] = Settings.LastUsedStudentID;
+                Application.Current.Properties["StudentMask"] = Settings.LastUsedStudentMask;
                 Application.Current.Properties["IsVisitor"] = Settings.LastUsedIsVisitor;
                 Application.Current.Properties["IsSwear"] = Settings.LastUsedSwear;
                 try
                 {
                     // Visitor status here follows the id ("0" means visitor) and overwrites the
                     // stored flag copied just above.
-                    if (Settings.LastUsedStudentID.ToString() != "0")
+                    if (Settings.LastUsedStudentID != "0")
                     {
                         Application.Current.Properties["IsVisitor"] = "False";
                         MainPage = new MasterDetPage();

@@ -118,7 +118,7 @@ namespace Quanelio.Base
         /// </summary>
         public async Task<IEnumerable<Video>> GetVedios(int courseid, string auth , string desc=null)
         {
-            var url = string.Empty;
+            string url;
             // When desc is null or empty the desc parameter is left out of the query entirely
             // rather than sent blank. When present it is escaped with Uri.EscapeDataString, so
             // Arabic text, spaces and ampersands in a type name reach the service as one query
@@ -162,8 +162,7 @@ namespace Quanelio.Base
 
             // The service reply is deserialized directly as a bool, so the response body must be a
             // bare true or false value.
-            var data = await _genericRepository.GetAsync<bool>(url, "");
-            return data;
+            return await _genericRepository.GetAsync<bool>(url, "");
 
         }
 
@@ -173,8 +172,7 @@ namespace Quanelio.Base
         /// </summary>
         public async Task<string> GetIntroVideo()
         {
-            // The interpolated 6 is a fixed constant id, so this URL never varies between calls.
-            var url = $"http://acadapi.example/api/Constants/get?cid={6}";
+            var url = "http://acadapi.example/api/Constants/get?cid=6";
             return await _genericRepository.GetAsync<string>(url, "");
         }
 

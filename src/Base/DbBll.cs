@@ -14,23 +14,12 @@ namespace Quanelio.Base
        
         public SQLiteConnection getSQLConnection()
         {
-            try
-            {
-
-                string sqliteFilename = "dev.db3";
-                string folder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-                var path = Path.Combine(folder, sqliteFilename);
+            string sqliteFilename = "dev.db3";
+            string folder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            var path = Path.Combine(folder, sqliteFilename);
 
 
-                SQLiteConnection sql = new SQLiteConnection(path);
-                return sql;
-            }
-            catch (Exception e)
-            {
-
-                throw;
-
-            }
+            return new SQLiteConnection(path);
 
         }
         public string GetDeviceID()
@@ -55,7 +44,6 @@ namespace Quanelio.Base
         }
         public bool ChkDataExist()
         {
-            List<DeviceDB> Devices = new List<DeviceDB>();
             if (string.IsNullOrEmpty(GetData()))
             {
                 return false;
@@ -67,10 +55,10 @@ namespace Quanelio.Base
             var deviceid = Guid.NewGuid().ToString();
             using (var db = getSQLConnection())
             {
-                db.Insert(new DeviceDB { DeviceGUID = deviceid.ToString() });
+                db.Insert(new DeviceDB { DeviceGUID = deviceid });
 
             }
-            return deviceid.ToString();
+            return deviceid;
 
         }
         public string GetData()
@@ -81,12 +69,12 @@ namespace Quanelio.Base
             {
                 using (var db1 = getSQLConnection())
                 {
-                    dv = db1.Table<DeviceDB>().Select(xx => xx).ToList();
+                    dv = db1.Table<DeviceDB>().ToList();
 
                 }
-                _deviceID = dv[0].DeviceGUID.ToString();
+                _deviceID = dv[0].DeviceGUID;
             }
-            catch (Exception c)
+            catch (Exception)
             {
                 _deviceID = null;
 
@@ -113,7 +101,6 @@ namespace Quanelio.Base
         }
         private string GetVideoPositionData(int videoid)
         {
-            List<VideoPositionDB> vd = new List<VideoPositionDB>();
             string _pos = "0";
             try
             {
@@ -124,7 +111,7 @@ namespace Quanelio.Base
                 }
 
             }
-            catch (Exception c)
+            catch (Exception)
             {
                 _pos = "0";
             }
@@ -134,16 +121,9 @@ namespace Quanelio.Base
         }
         public async Task<TimeSpan> InsertVideoData(int videoid, TimeSpan t)
         {
-            try
+            using (var db = getSQLConnection())
             {
-                using (var db = getSQLConnection())
-                {
-                    db.CreateTable<VideoPositionDB>();
-                }
-            }
-            catch (Exception c)
-            {
-                throw;
+                db.CreateTable<VideoPositionDB>();
             }
 
 
@@ -181,7 +161,6 @@ namespace Quanelio.Base
         static object collisionLock = new object();
         private bool ChkVedioPositionDataExist(int videoid)
         {
-            List<VideoPositionDB> vd = new List<VideoPositionDB>();
             if (GetVideoPositionData(videoid) == "0")
             {
                 return false;

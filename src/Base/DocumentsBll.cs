@@ -25,7 +25,6 @@ namespace Quanelio.Base
         }
         public async Task<IEnumerable<Document>> GetAllDocsAsync(int courseid, bool isfree)
         {
-            var isre = isfree;
             string url = "http://api.example/api/Documents/get?courseid=" + courseid.ToString() + "&isfree=" + isfree.ToString() + "";
             var res = await _genericRepository.GetAsync<List<Document>>(url);
             Docslstt = res.ToObservableCollection();

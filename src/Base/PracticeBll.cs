@@ -43,7 +43,7 @@ namespace Quanelio.Base
         public async Task DeleteStudentAnswer(int practiceid, int studentid)
         {
             string url = "https://api.example/api/Practice/DeleteStudentAnswer?pid=" + practiceid + "&studentid=" + studentid;
-            var res = await _genericRepository.GetAsync<string>(url);
+            await _genericRepository.GetAsync<string>(url);
 
 
         }

@@ -39,10 +39,8 @@ namespace Quanelio.Base
         }
         public async Task ValidateEmulator(int sid)
         {
-            DeviceData d = new DeviceData();
-            d = DependencyService.Get<IDeviceData>().GetDeviceData();
-           DeviceData dd = new DeviceData();
-            dd = await CheckIsEmulatorDevice(sid, d);
+            DeviceData d = DependencyService.Get<IDeviceData>().GetDeviceData();
+            DeviceData dd = await CheckIsEmulatorDevice(sid, d);
             if (!dd.Valid)
             {
                 Application.Current.Properties["IsPhysicalDevice"] = false;
@@ -71,10 +69,8 @@ namespace Quanelio.Base
         }
         public async Task ValidateDevice(int sid)
         {
-            DeviceData d = new DeviceData();
-            d = DependencyService.Get<IDeviceData>().GetDeviceData();
-            DeviceData dd = new DeviceData();
-            dd = await VaidateDevice(sid, d);
+            DeviceData d = DependencyService.Get<IDeviceData>().GetDeviceData();
+            DeviceData dd = await VaidateDevice(sid, d);
             if (!dd.Valid)
             {
                 Application.Current.Properties["IsDeviceValid"] = false;

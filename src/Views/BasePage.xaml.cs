@@ -110,7 +110,7 @@ namespace Quanelio.Views
                      
                     DependencyService.Get<ICloseApp>().CloseApp();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     
                 }
@@ -194,14 +194,14 @@ namespace Quanelio.Views
                 alg.DeviceMEMI = devData.DeviceMEMI;
                 // A null or non-numeric stored ID throws here, and the catch below then skips
                 // posting the entry.
-                alg.StudentID = Int32.Parse(Settings.LastUsedStudentID.ToString());
+                alg.StudentID = Int32.Parse(Settings.LastUsedStudentID);
                 alg.StudentName = Settings.LastUsedStudentName;
                 // PostAsync adds a new entry under AppLog with a generated key, so repeated calls
                 // never overwrite earlier logs.
                 await client.Child("AppLog").PostAsync(alg, true);
 
             }
-            catch (Exception ex)
+            catch (Exception)
             { }
         }
         #endregion

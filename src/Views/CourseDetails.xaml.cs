@@ -53,7 +53,6 @@ namespace Quanelio.Views
             {
                 //generate text with course details
                 ShareMessage mess = new ShareMessage();
-                ShareApp a = new ShareApp();
                 mess.Text = course.TitleAr + " (" + course.Code + ") \n" + course.Description + "\nللإشتراك فى المادة يمكنك التواصل مع " + course.InstructorName + " " + course.InstructorMobile;
                 //get share address
                 string shareaddress="";

@@ -67,7 +67,6 @@ namespace Quanelio.Views
             try
             {
 
-                var CourseBusinessObject = new CourseBll();
                 var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, true);
 
                 // A null or empty result shows the no-files notice.
@@ -174,7 +173,6 @@ namespace Quanelio.Views
 
         async void LogData(string filename)
         {
-            var DB = new BaseBll();
             try
             {
 

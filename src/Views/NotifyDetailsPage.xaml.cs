@@ -25,7 +25,7 @@ namespace Quanelio.Views
         {
             // A missing or malformed ImageURL throws from the Uri constructor; the exception is
             // swallowed so the rest of the page still loads without an image.
-            try { imgcourse.Source = ImageSource.FromUri(new Uri(c.ImageURL)); } catch (Exception ex) { }
+            try { imgcourse.Source = ImageSource.FromUri(new Uri(c.ImageURL)); } catch (Exception) { }
             lblcode.Text = c.Code;
 
             // Description is rendered as HTML in the web view rather than as plain label text.

@@ -77,7 +77,7 @@ namespace Quanelio.Views
                     IsBusy = false;
                 }
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 Xamarin.Forms.DependencyService.Get<IMessage>().ShortTime("Cannot retrieve online lecture data at this time , please try again later..");
                 IsBusy = false;
@@ -97,7 +97,7 @@ namespace Quanelio.Views
                         // swallowed, so the tap does nothing.
                         Device.OpenUri(new Uri(item.URL.Trim()));
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                     }
                 }

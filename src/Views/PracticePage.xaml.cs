@@ -78,7 +78,7 @@ namespace Quanelio.Views
 				}
 
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				DependencyService.Get<IMessage>().ShortTime("غير قادر على عرض التدريبات ..برجاء المحاولة لاحقاً");
 				this.IsBusy = false;
@@ -95,7 +95,7 @@ namespace Quanelio.Views
                 {
                     // A logging failure is swallowed so that navigation still happens.
                     await LogToFireBase("Practice " + itm.Title, "practice", "action", 0, itm.ID, 0);
-                }catch(Exception ex)
+                }catch(Exception)
                 {
 
                 }
@@ -115,7 +115,7 @@ namespace Quanelio.Views
                 s = s.Replace(".", "_");
                 s = s.Replace("/", "");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }

@@ -60,7 +60,7 @@ namespace Quanelio.Views
         {
             string[] StudentMask = Application.Current.Properties["StudentMask"].ToString().Split(';');
 
-            string auth = StudentMask[1].ToString();
+            string auth = StudentMask[1];
 
             if (ShowLoading)
             {
@@ -74,7 +74,7 @@ namespace Quanelio.Views
 
             try
             {
-                var res = await n.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
+                await n.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
 
                 var b = await n.GetVedios(c.ID, auth, typ);
 
@@ -89,11 +89,9 @@ namespace Quanelio.Views
 
                 if (ShowLoading)
                 {
-                    var ls = b;
-
-                    if (ls.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList().Count > 0)
+                    if (b.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList().Count > 0)
                     {
-                        lstvedios.ItemsSource = ls.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList();
+                        lstvedios.ItemsSource = b.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList();
                     }
 
                     IsBusy = false;
@@ -101,7 +99,7 @@ namespace Quanelio.Views
                     busyindicator.IsVisible = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 IsBusy = false;
                 busyindicator.IsBusy = false;
@@ -118,7 +116,7 @@ namespace Quanelio.Views
 
             string[] StudentMask = Application.Current.Properties["StudentMask"].ToString().Split(';');
 
-            string auth = StudentMask[1].ToString();
+            string auth = StudentMask[1];
 
             if (ShowLoading)
             {
@@ -147,15 +145,13 @@ namespace Quanelio.Views
 
                 if (ShowLoading)
                 {
-                    var ls = b;
-
                     if (ass)
                     {
-                        lstvedios.ItemsSource = ls;
+                        lstvedios.ItemsSource = b;
                     }
-                    else if (ls.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList().Count > 0)
+                    else if (b.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList().Count > 0)
                     {
-                        lstvedios.ItemsSource = ls.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList();
+                        lstvedios.ItemsSource = b.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList();
                     }
                     else
                     {
@@ -167,7 +163,7 @@ namespace Quanelio.Views
                     busyindicator.IsVisible = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 IsBusy = false;
                 busyindicator.IsBusy = false;
@@ -207,7 +203,7 @@ namespace Quanelio.Views
 
                     lstvedios.SelectedItem = null;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
 
 
@@ -220,7 +216,7 @@ namespace Quanelio.Views
                 {
                     Device.OpenUri(new Uri(v.URL));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     DependencyService.Get<IMessage>().ShortTime("حدث خطأ ..يرجي المحاولة لاحقاً");
                 }
