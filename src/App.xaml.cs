@@ -25,8 +25,8 @@ namespace Quanelio
         {
             InitializeComponent();
             SyncfusionLicenseProvider.RegisterLicense("YOUR-SYNCFUSION-LICENSE-KEY");
-            DbBll _dbBll = new DbBll();
-            Application.Current.Properties["DeviceID"] = _dbBll.GetDeviceID();
+            DbBll dbBll = new DbBll();
+            Application.Current.Properties["DeviceID"] = dbBll.GetDeviceID();
             StartFirebase();
             // An empty id means no saved session, so the login screen is shown.
             if (!string.IsNullOrEmpty(Settings.LastUsedStudentID))
@@ -64,8 +64,8 @@ namespace Quanelio
             InitializeComponent();
             SyncfusionLicenseProvider.RegisterLicense("YOUR-SYNCFUSION-LICENSE-KEY");
             FilePath = filePath;
-            DbBll _dbBll = new DbBll();
-            Application.Current.Properties["DeviceID"] = _dbBll.GetDeviceID();
+            DbBll dbBll = new DbBll();
+            Application.Current.Properties["DeviceID"] = dbBll.GetDeviceID();
 
             if (!string.IsNullOrEmpty(Settings.LastUsedStudentID))
             {

@@ -89,7 +89,7 @@ namespace Quanelio.Base
             // a match returns repeats: catid 1 yields eight items (IDs 1 and 2, four times each),
             // catid 2 yields twelve, catid 3 yields four, and any other value yields an empty
             // list, never null.
-            return lst.FindAll(xx => xx.CategoryID.Equals(catid));
+            return lst.FindAll(course => course.CategoryID.Equals(catid));
 
         }
 
@@ -210,7 +210,7 @@ namespace Quanelio.Base
             // sets Description, so Equals is never called on null here. courseID and studentid are
             // accepted but never used, so every call filters the same ten entries whatever course
             // or student is passed.
-            return lst.FindAll(xx => xx.Description.Equals(typ));
+            return lst.FindAll(video => video.Description.Equals(typ));
         }
 
     }

@@ -106,7 +106,7 @@ namespace Quanelio.Base
             {
                 using (var db1 = getSQLConnection())
                 {
-                    _pos = db1.Table<VideoPositionDB>().Where(xx => xx.VideoID == videoid).ToList()[0].Position;
+                    _pos = db1.Table<VideoPositionDB>().Where(position => position.VideoID == videoid).ToList()[0].Position;
 
                 }
 

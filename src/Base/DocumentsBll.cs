@@ -58,7 +58,7 @@ namespace Quanelio.Base
             return Docslstt;
         }
 
-        public async Task<IEnumerable<Document>> GetAllDocumetnsAsync(int courseid, bool isfree)
+        public async Task<IEnumerable<Document>> GetAllDocumentsAsync(int courseid, bool isfree)
         {
             var isfr = 0;
             if (isfree) { isfr = 1; };

@@ -13,13 +13,13 @@ namespace Quanelio.Base
     {
         GenericRepository _genericRepository = new GenericRepository();
         ObservableCollection<Notification> _nots;
-        public ObservableCollection<Notification> Notisficationlstt
+        public ObservableCollection<Notification> Notificationlstt
         {
             get { return _nots; }
             set
             {
                 _nots = value;
-                OnPropertyChanged("Notisficationlstt");
+                OnPropertyChanged("Notificationlstt");
             }
         }
         public async Task<IEnumerable<Notification>> GetAllNotificationsAsync()
@@ -28,8 +28,8 @@ namespace Quanelio.Base
             var res = await _genericRepository.GetAsync<List<Notification>>(url);
             if (res != null)
             {
-                Notisficationlstt = res.ToObservableCollection();
-                return Notisficationlstt;
+                Notificationlstt = res.ToObservableCollection();
+                return Notificationlstt;
             }
             else
             {
@@ -42,8 +42,8 @@ namespace Quanelio.Base
             var res = await _genericRepository.GetAsync<List<Notification>>(url);
             if (res != null)
             {
-                Notisficationlstt = res.ToObservableCollection();
-                return Notisficationlstt;
+                Notificationlstt = res.ToObservableCollection();
+                return Notificationlstt;
             }
             else
             {
@@ -52,31 +52,31 @@ namespace Quanelio.Base
         }
         public IEnumerable<Notification> GetAllStaticNotifications()
         {
-            Notisficationlstt = new ObservableCollection<Notification>();
+            Notificationlstt = new ObservableCollection<Notification>();
             var not = new Notification();
             not.Details = "memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111";
             not.Datestring = "01-02-2018 08:45";
             not.URL = "https://drive.google.com/file/d/18YUvS8af2YJ3DvlLoQLWLHrW9Cp4qvXu/view?usp=drivesdk";
-            Notisficationlstt.Add(not);
+            Notificationlstt.Add(not);
             not = new Notification();
             not.Details = "memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111";
             not.Datestring = "01-02-2018 08:45";
             not.URL = "https://drive.google.com/file/d/18YUvS8af2YJ3DvlLoQLWLHrW9Cp4qvXu/view?usp=drivesdk";
-            Notisficationlstt.Add(not);
+            Notificationlstt.Add(not);
             not = new Notification();
             not.Details = "memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111";
             not.Datestring = "01-02-2018 08:45";
             not.URL = "https://drive.google.com/file/d/18YUvS8af2YJ3DvlLoQLWLHrW9Cp4qvXu/view?usp=drivesdk";
-            Notisficationlstt.Add(not);
+            Notificationlstt.Add(not);
             not = new Notification();
             not.Details = "memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111memo11111111";
             not.Datestring = "01-02-2018 08:45";
             not.URL = "https://drive.google.com/file/d/18YUvS8af2YJ3DvlLoQLWLHrW9Cp4qvXu/view?usp=drivesdk";
-            Notisficationlstt.Add(not);
+            Notificationlstt.Add(not);
 
 
 
-            return Notisficationlstt;
+            return Notificationlstt;
         }
     }
 }

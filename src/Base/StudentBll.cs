@@ -26,9 +26,9 @@ namespace Quanelio.Base
         public async Task<Student> GetStudentData(string user, string pass)
         {
             string url = "https://api.example/api/Login/ChkAccount";
-            Student ss = new Student { Active = false, Email = null, ID = 0, Mask = null, Name = null, UserName = user, Password = pass };
+            Student student = new Student { Active = false, Email = null, ID = 0, Mask = null, Name = null, UserName = user, Password = pass };
 
-            std =await _genericRepository.PostAsync<Student>(url,ss);
+            std =await _genericRepository.PostAsync<Student>(url,student);
             return std;
         }
         public async Task InsertLogData(int studentid ,DeviceData d , string action)
@@ -60,7 +60,7 @@ namespace Quanelio.Base
            
             return res;
         }
-        public async Task<DeviceData> VaidateDevice(int userid, DeviceData d)
+        public async Task<DeviceData> ValidateDevice(int userid, DeviceData d)
         {
             string url = "http://api.example/api/Login/ValidateDevice2?id=" + userid;
             var res = await _genericRepository.PostAsync<DeviceData>(url, d);
@@ -70,7 +70,7 @@ namespace Quanelio.Base
         public async Task ValidateDevice(int sid)
         {
             DeviceData d = DependencyService.Get<IDeviceData>().GetDeviceData();
-            DeviceData dd = await VaidateDevice(sid, d);
+            DeviceData dd = await ValidateDevice(sid, d);
             if (!dd.Valid)
             {
                 Application.Current.Properties["IsDeviceValid"] = false;

@@ -33,17 +33,17 @@ namespace Quanelio.Views
         private async void LoadData(bool ShowLoading)
         {
             if (ShowLoading) { IsBusy = true; busyindicator.IsBusy = true; busyindicator.IsVisible = true; }
-            AcademyBll _AcademyBll = new AcademyBll();
+            AcademyBll academyBll = new AcademyBll();
             try
             {
-                News _News = await _AcademyBll.GetAboutApp();
+                News aboutApp = await academyBll.GetAboutApp();
                 //render html to web view 
-                HtmlWebViewSource obj = new HtmlWebViewSource();
-                obj.Html = _News.Description;
-                lbldescription.Source = obj;
+                HtmlWebViewSource htmlSource = new HtmlWebViewSource();
+                htmlSource.Html = aboutApp.Description;
+                lbldescription.Source = htmlSource;
                 // A null or relative ImageURL makes the Uri constructor throw. The catch below
                 // then reports it as a toast, and the description already set stays shown.
-                imgcourse.Source = ImageSource.FromUri(new Uri(_News.ImageURL));
+                imgcourse.Source = ImageSource.FromUri(new Uri(aboutApp.ImageURL));
                 if (ShowLoading) { IsBusy = false; busyindicator.IsBusy = false; busyindicator.IsVisible = false; }
             }
             catch (Exception ex)

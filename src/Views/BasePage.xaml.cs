@@ -21,7 +21,7 @@ namespace Quanelio.Views
         #region "Global"
         private FirebaseClient client;
         private List<string> lsttPagesNames;
-        private bool exittconf;
+        private bool exitConfirmation;
         private bool isOpenedFromNotificationPage = false;
         public bool IsOpenedFromNotificationPage
         {
@@ -81,22 +81,22 @@ namespace Quanelio.Views
         {
             // GetType().Name gives the runtime subclass name, so entries in lsttPagesNames must
             // match page class names exactly (case-sensitive).
-            string cuname = this.GetType().Name;
-            // Returning true cancels the default back navigation. ChckExit is not awaited, so this
+            string pageName = this.GetType().Name;
+            // Returning true cancels the default back navigation. ChkExit is not awaited, so this
             // method returns before the user answers the prompt.
-            if (!lsttPagesNames.FindIndex(x => x.Equals(cuname)).Equals(-1) && !IsOpenedFromNotificationPage)
+            if (!lsttPagesNames.FindIndex(x => x.Equals(pageName)).Equals(-1) && !IsOpenedFromNotificationPage)
             {
-                exittconf = true;
-                ChckExit();
+                exitConfirmation = true;
+                ChkExit();
             }
-            return exittconf;
+            return exitConfirmation;
         }
 
         /// <summary>
         /// Runs after OnBackButtonPressed has already returned; choosing "no" leaves the user on
         /// the current page.
         /// </summary>
-        private async void ChckExit()
+        private async void ChkExit()
         {
             var exit = await DisplayAlert("Learning Hub", "هل تود الخروج من التطبيق؟", "نعم", "لا");
             if (exit)
@@ -151,11 +151,11 @@ namespace Quanelio.Views
         #endregion
         public async void ChkIsBlackList()
         {
-            var _bll = new StudentBll();
+            var studentBll = new StudentBll();
             var d = DependencyService.Get<IDeviceData>().GetDeviceData();
             // Requires a "StudentID" key in App.Current.Properties; if it is missing, the
             // dictionary lookup throws.
-            d = await _bll.CheckIsBlackListDevice(App.Current.Properties["StudentID"].ToString(),d);
+            d = await studentBll.CheckIsBlackListDevice(App.Current.Properties["StudentID"].ToString(),d);
             if(d.IsBlackList)
             {
                 //Device Blackist 

@@ -19,7 +19,7 @@ namespace Quanelio.Views
             if (IsConnected())
             {
                 BindingContext = this;
-                if (vall())
+                if (ValidateFields())
                 {
                     ChangePass(true);
                 }
@@ -35,7 +35,7 @@ namespace Quanelio.Views
         /// Reports only the first failing check. The match ignores surrounding spaces, so "abc "
         /// equals "abc".
         /// </summary>
-        private bool vall()
+        private bool ValidateFields()
         {
             bool valid = true;
             if (string.IsNullOrEmpty(txtpass.Text))

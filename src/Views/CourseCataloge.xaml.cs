@@ -47,11 +47,11 @@ namespace Quanelio.Views
                 busyindicator.IsBusy = true;
                 busyindicator.IsVisible = true;
             }
-            CategoryBll Events = new CategoryBll();
+            CategoryBll categoryBll = new CategoryBll();
             try
             {
-                var List = await Events.GetCategoriesAsync();
-                CatList.ItemsSource = List;
+                var categories = await categoryBll.GetCategoriesAsync();
+                CatList.ItemsSource = categories;
                 
 
                 if (ShowLoading)

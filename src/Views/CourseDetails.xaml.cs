@@ -48,24 +48,24 @@ namespace Quanelio.Views
         {
             
 
-            ShareAppBll b = new ShareAppBll();
+            ShareAppBll shareAppBll = new ShareAppBll();
             try
             {
                 //generate text with course details
-                ShareMessage mess = new ShareMessage();
-                mess.Text = course.TitleAr + " (" + course.Code + ") \n" + course.Description + "\nللإشتراك فى المادة يمكنك التواصل مع " + course.InstructorName + " " + course.InstructorMobile;
+                ShareMessage message = new ShareMessage();
+                message.Text = course.TitleAr + " (" + course.Code + ") \n" + course.Description + "\nللإشتراك فى المادة يمكنك التواصل مع " + course.InstructorName + " " + course.InstructorMobile;
                 //get share address
                 string shareaddress="";
                 try
                 {
-                shareaddress = await b.GetConstants(1);
+                shareaddress = await shareAppBll.GetConstants(1);
                 }catch (Exception)
                 { }
-                mess.Text = mess.Text + shareaddress;
+                message.Text = message.Text + shareaddress;
                 var title = "Share";
                 await Xamarin.Essentials.Share.RequestAsync(new ShareTextRequest
                 {
-                    Text = mess.Text,
+                    Text = message.Text,
                     Title = title
                 });
             }

@@ -14,7 +14,7 @@ namespace Quanelio.Views
     public partial class DocumentsPage : BasePage
     {
         int lstcount;
-        Course cou;
+        Course course;
         /// <summary>
         /// The page binds to itself, so the busy overlay and spinner in the XAML follow this page's
         /// IsBusy; the course is kept so pull-to-refresh can reload it.
@@ -23,7 +23,7 @@ namespace Quanelio.Views
         {
             InitializeComponent();
             this.BindingContext = this;
-            cou = c;
+            course = c;
             LoadData(c);
 
         }
@@ -63,18 +63,18 @@ namespace Quanelio.Views
                 IsBusy = true;
             }
 
-            var DB = new DocumentsBll();
+            var documentsBll = new DocumentsBll();
             try
             {
 
-                var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, true);
+                var docs = await documentsBll.GetAllDocumentsAsync(c.ID, true);
 
                 // A null or empty result shows the no-files notice.
-                if (CourseaAtt != null && CourseaAtt.Any())
+                if (docs != null && docs.Any())
                 {
-                    lstcount = CourseaAtt.Count();
+                    lstcount = docs.Count();
 
-                    NewsList.ItemsSource = CourseaAtt;
+                    NewsList.ItemsSource = docs;
                     if (ShowLoading)
                     {
 
@@ -107,19 +107,19 @@ namespace Quanelio.Views
                 IsBusy = true;
             }
 
-            var DB = new DocumentsBll();
+            var documentsBll = new DocumentsBll();
             try
             {
-                var cou = new CourseBll();
+                var courseBll = new CourseBll();
                 // Throws, and lands in the catch below, if "StudentID" is missing or not an
                 // integer; a student not enrolled in the course gets its free files only.
-                var assigned = await cou.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
-                var CourseaAtt = await DB.GetAllDocumetnsAsync(c.ID, !assigned);
+                var assigned = await courseBll.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
+                var docs = await documentsBll.GetAllDocumentsAsync(c.ID, !assigned);
 
-                if (CourseaAtt != null && CourseaAtt.Any())
+                if (docs != null && docs.Any())
                 {
-                    lstcount = CourseaAtt.Count();
-                    NewsList.ItemsSource = CourseaAtt;
+                    lstcount = docs.Count();
+                    NewsList.ItemsSource = docs;
                     if (ShowLoading)
                     {
 
@@ -197,7 +197,7 @@ namespace Quanelio.Views
             {
                 // Refresh takes the same member or guest load as opening the page, and awaits it,
                 // so the refresh spinner and busy overlay stop when the data has arrived.
-                await LoadData(cou);
+                await LoadData(course);
                 NewsList.EndRefresh();
                 IsBusy = false;
             }

@@ -51,14 +51,14 @@ namespace Quanelio.Views
                 IsBusy = true;
             }
 
-            var NewsBll = new NotificationsBll();
+            var notificationsBll = new NotificationsBll();
             try
             {
-                IEnumerable<Notification> resultNews = await NewsBll.GetAllNotificationsAsync();
-                if (resultNews != null)
+                IEnumerable<Notification> notifications = await notificationsBll.GetAllNotificationsAsync();
+                if (notifications != null)
                 {
-                    lstcount = resultNews.Count();
-                    NewsList.ItemsSource = resultNews;
+                    lstcount = notifications.Count();
+                    NewsList.ItemsSource = notifications;
                     if (ShowLoading)
                     {
                         IsBusy = false;
@@ -88,10 +88,10 @@ namespace Quanelio.Views
 
         private void NewsList_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            var lst = e.SelectedItem as Notification;
+            var notification = e.SelectedItem as Notification;
             try
             {
-                if (!string.IsNullOrEmpty(lst.URL))
+                if (!string.IsNullOrEmpty(notification.URL))
                 {
                     
                     try
@@ -101,12 +101,12 @@ namespace Quanelio.Views
                         // here assigns it, so the plain URL is opened.
                         if (!string.IsNullOrEmpty(encparentid))
                         {
-                            Device.OpenUri(new System.Uri(lst.URL + "?StudentIDID=" + encparentid));
+                            Device.OpenUri(new System.Uri(notification.URL + "?StudentIDID=" + encparentid));
 
                         }
                         else
                         {
-                            Device.OpenUri(new System.Uri(lst.URL));
+                            Device.OpenUri(new System.Uri(notification.URL));
                         }
                     }
                     catch (Exception)

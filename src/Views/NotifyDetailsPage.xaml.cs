@@ -10,12 +10,12 @@ namespace Quanelio.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NotifyDetailsPage : ContentPage
     {
-        News course;
+        News news;
 
         public NotifyDetailsPage(News c)
         {
             InitializeComponent();
-            course = c;
+            news = c;
             BindingContext = this;
 
             LoadData(c);

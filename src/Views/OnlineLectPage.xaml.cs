@@ -44,7 +44,7 @@ namespace Quanelio.Views
             {
                 IsBusy = true;
             }
-            LecturesBll uB = new LecturesBll();
+            LecturesBll lecturesBll = new LecturesBll();
             try
             {
                 System.Collections.Generic.IEnumerable<OnlineLecture> lecs;
@@ -52,11 +52,11 @@ namespace Quanelio.Views
                 // stored value other than "False" loads the guest list.
                 if (Application.Current.Properties["IsVisitor"].ToString() == "False")
                 {
-                    lecs = await uB.GetAllLecturesAsync(false);
+                    lecs = await lecturesBll.GetAllLecturesAsync(false);
                 }
                 else
                 {
-                    lecs = await uB.GetAllLecturesAsync(true);
+                    lecs = await lecturesBll.GetAllLecturesAsync(true);
                 }
                 // Only a null result shows the no-data frame. An empty but non-null list is bound
                 // as is.

@@ -41,7 +41,7 @@ namespace Quanelio.Views
 			{
 				IsBusy = true;
 			}
-			var conn = new PracticeBll();
+			var practiceBll = new PracticeBll();
 			try
 			{
                 var isVisitor = true;
@@ -54,9 +54,9 @@ namespace Quanelio.Views
 				System.Collections.Generic.IEnumerable<Assignment> list;
 				// With no course, ID 0 asks for the practices of all courses.
 				if (c == null)
-					list = await conn.GetAllPractices(0 , isVisitor);
+					list = await practiceBll.GetAllPractices(0 , isVisitor);
 				else
-                    list = await conn.GetAllPractices(c.ID , isVisitor);
+                    list = await practiceBll.GetAllPractices(c.ID , isVisitor);
 
                 // Only a null result shows the notice. An empty list is bound as is and shows no
                 // rows.
@@ -88,19 +88,19 @@ namespace Quanelio.Views
 
 		async void NewsList_ItemSelected(object sender, SelectedItemChangedEventArgs e)
 		{
-			var itm = e.SelectedItem as Assignment;
-			if (itm != null)
+			var practice = e.SelectedItem as Assignment;
+			if (practice != null)
 			{
                 try
                 {
                     // A logging failure is swallowed so that navigation still happens.
-                    await LogToFireBase("Practice " + itm.Title, "practice", "action", 0, itm.ID, 0);
+                    await LogToFireBase("Practice " + practice.Title, "practice", "action", 0, practice.ID, 0);
                 }catch(Exception)
                 {
 
                 }
 
-				await Navigation.PushAsync(new ShowPractice(itm));
+				await Navigation.PushAsync(new ShowPractice(practice));
 				// Clearing the selection lets the same item be opened again. The event this raises
 				// carries null, which the check above ignores.
 				NewsList.SelectedItem = null;

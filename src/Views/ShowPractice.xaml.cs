@@ -11,14 +11,14 @@ namespace Quanelio.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShowPractice : BasePage
     {
-        Assignment ass;
-        int qno,stdid = int.Parse(App.Current.Properties["StudentID"].ToString());
+        Assignment practice;
+        int qno,studentId = int.Parse(App.Current.Properties["StudentID"].ToString());
         public ShowPractice(Assignment assignment)
         {
             InitializeComponent();
             if (assignment != null)
             {
-                ass = assignment;
+                practice = assignment;
                 DeleteAnswers();
                 qno = 1; 
                 ShowQuestions(qno);
@@ -28,13 +28,13 @@ namespace Quanelio.Views
 
         async void ShowQuestions(int qno)
         {
-            web.Source = "https://learning.example/TakePractice/ShowQuestion?qno=" + qno + "&pid=" + Security.Encrypt(ass.ID.ToString()) + "&studentid=" + stdid;
+            web.Source = "https://learning.example/TakePractice/ShowQuestion?qno=" + qno + "&pid=" + Security.Encrypt(practice.ID.ToString()) + "&studentid=" + studentId;
         }
 
         async void DeleteAnswers()
         {
-            PracticeBll ps = new PracticeBll();
-              await   ps.DeleteStudentAnswer(ass.ID, stdid);
+            PracticeBll practiceBll = new PracticeBll();
+              await   practiceBll.DeleteStudentAnswer(practice.ID, studentId);
         }
 
         void btnprev_Clicked(object sender, System.EventArgs e)
@@ -48,12 +48,12 @@ namespace Quanelio.Views
 
         void btnnext_Clicked(object sender, System.EventArgs e)
         {
-            if (qno < ass.NoofQuestions)
+            if (qno < practice.NoofQuestions)
             {
                 qno++;
                 ShowQuestions(qno);
             }
-            else if (qno == ass.NoofQuestions)
+            else if (qno == practice.NoofQuestions)
             {
                 DependencyService.Get<IMessage>().ShortTime("انتهت الاسئلة");
             }

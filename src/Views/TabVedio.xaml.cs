@@ -10,7 +10,7 @@ namespace Quanelio.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TabVedio : TabbedPage
     {
-        private bool sw;
+        private bool swearAccepted;
         public TabVedio(Model.Course c)
         {
             DependencyService.Get<IOrientationService>().Portrait();
@@ -30,7 +30,7 @@ namespace Quanelio.Views
             if (Application.Current.Properties["IsVisitor"].ToString() == "False")
             {
                 await Swear();
-                if (sw)
+                if (swearAccepted)
                 {
                     LoadData(c);
                 }
@@ -65,10 +65,10 @@ namespace Quanelio.Views
                     Utility.Settings.LastUsedSwear = "True";
                 }
                 // LoadDataSwear reads this after the await.
-                sw = result;
+                swearAccepted = result;
             }
             else
-                sw = true;
+                swearAccepted = true;
         }
 
         private void LoadData(Model.Course c)

@@ -11,7 +11,7 @@ namespace Quanelio.Views
     public partial class VideoList : BasePage
     {
 
-        private Course co;
+        private Course course;
 
         public VideoList(Course c, string typ)
         {
@@ -24,7 +24,7 @@ namespace Quanelio.Views
 
             InitializeComponent();
 
-            co = c;
+            course = c;
 
             while (true)
             {
@@ -70,15 +70,15 @@ namespace Quanelio.Views
             }
 
 
-            var n = new CourseBll();
+            var courseBll = new CourseBll();
 
             try
             {
-                await n.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
+                await courseBll.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
 
-                var b = await n.GetVedios(c.ID, auth, typ);
+                var videos = await courseBll.GetVedios(c.ID, auth, typ);
 
-                if (b == null)
+                if (videos == null)
                 {
                     IsBusy = false;
                     busyindicator.IsBusy = false;
@@ -89,9 +89,9 @@ namespace Quanelio.Views
 
                 if (ShowLoading)
                 {
-                    if (b.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList().Count > 0)
+                    if (videos.ToList<Video>().Where(video => video.IsFree.Equals(true)).ToList().Count > 0)
                     {
-                        lstvedios.ItemsSource = b.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList();
+                        lstvedios.ItemsSource = videos.ToList<Video>().Where(video => video.IsFree.Equals(true)).ToList();
                     }
 
                     IsBusy = false;
@@ -126,16 +126,16 @@ namespace Quanelio.Views
             }
 
 
-            var n = new CourseBll();
+            var courseBll = new CourseBll();
 
             try
             {
-                var ass = await n.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
+                var assigned = await courseBll.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
 
 
-                var b = await n.GetVedios(c.ID, auth, typ);
+                var videos = await courseBll.GetVedios(c.ID, auth, typ);
 
-                if (b == null)
+                if (videos == null)
                 {
                     IsBusy = false;
                     busyindicator.IsBusy = false;
@@ -145,13 +145,13 @@ namespace Quanelio.Views
 
                 if (ShowLoading)
                 {
-                    if (ass)
+                    if (assigned)
                     {
-                        lstvedios.ItemsSource = b;
+                        lstvedios.ItemsSource = videos;
                     }
-                    else if (b.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList().Count > 0)
+                    else if (videos.ToList<Video>().Where(video => video.IsFree.Equals(true)).ToList().Count > 0)
                     {
-                        lstvedios.ItemsSource = b.ToList<Video>().Where(xx => xx.IsFree.Equals(true)).ToList();
+                        lstvedios.ItemsSource = videos.ToList<Video>().Where(video => video.IsFree.Equals(true)).ToList();
                     }
                     else
                     {
@@ -191,11 +191,11 @@ namespace Quanelio.Views
 
                     if (v.No == 1)
                     {
-                        playpage = new PlayWebVideoPage(co, v.ID, v.URL, true, true);
+                        playpage = new PlayWebVideoPage(course, v.ID, v.URL, true, true);
                     }
                     else
                     {
-                        playpage = new PlayWebVideoPage(co, v.ID, v.URL, true, false);
+                        playpage = new PlayWebVideoPage(course, v.ID, v.URL, true, false);
                     }
                     Application.Current.Properties["Direction"] = "L";
 
