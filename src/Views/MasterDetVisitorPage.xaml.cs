@@ -5,10 +5,11 @@ namespace Quanelio.Views {
     using Syncfusion.XForms.Buttons;
     using Xamarin.Essentials;
     using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
     
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class MasterDetVisitorPage : global::Xamarin.Forms.MasterDetailPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MasterDetVisitorPage : MasterDetailPage {
         
         /// <summary>
         /// Shell page for guest users: the detail area always starts on the course catalogue, and
@@ -16,9 +17,9 @@ namespace Quanelio.Views {
         /// </summary>
         public MasterDetVisitorPage() {
             InitializeComponent();
-            NavigationPage b = new NavigationPage(new CourseCataloge());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
+            NavigationPage nav = new NavigationPage(new CourseCataloge());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
             // The Properties keys may be absent (no login saved); the indexer then throws, which
             // is swallowed so the labels stay empty and the page still opens.
             try {
@@ -28,7 +29,7 @@ namespace Quanelio.Views {
             }
             // Detail is set after the labels are filled, and the catch above cannot skip it, so a
             // missing name or e-mail never leaves the page without a detail page.
-            Detail = b;
+            Detail = nav;
             // Starting with the menu hidden shows the catalogue first.
             IsPresented = false;
         }
@@ -36,28 +37,28 @@ namespace Quanelio.Views {
         private void ShowALL(object sender, EventArgs args) {
             // A fresh NavigationPage each time discards the previous detail's back stack, so back
             // navigation never returns to the page left through the menu.
-            NavigationPage b = new NavigationPage(new CourseCataloge());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
+            NavigationPage nav = new NavigationPage(new CourseCataloge());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
             // Assigning Detail before IsPresented = false means the closing menu reveals the new
             // page instead of the old one.
-            Detail = b;
+            Detail = nav;
             IsPresented = false;
         }
         
         private void Showfav(object sender, EventArgs args) {
-            NavigationPage b = new NavigationPage(new About());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new About());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
         private void Settings(object sender, EventArgs args) {
-            NavigationPage b = new NavigationPage(new PrivacyPage());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new PrivacyPage());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
@@ -68,18 +69,18 @@ namespace Quanelio.Views {
         }
         
         private void ShareApp(object sender, EventArgs args) {
-            NavigationPage b = new NavigationPage(new NotifyPage());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new NotifyPage());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
         private void MyCourses(object sender, EventArgs args) {
-            NavigationPage b = new NavigationPage(new MyCourseList());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new MyCourseList());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
@@ -91,10 +92,10 @@ namespace Quanelio.Views {
         }
         
         private void change(object sender, EventArgs args) {
-            NavigationPage b = new NavigationPage(new ChangePasswordPage());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new ChangePasswordPage());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
@@ -127,43 +128,43 @@ namespace Quanelio.Views {
         }
         
         private void Notification_Tapped(object sender, EventArgs e) {
-            NavigationPage b = new NavigationPage(new NotificationPage());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new NotificationPage());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
         private void About_Tapped(object sender, EventArgs e) {
-            NavigationPage b = new NavigationPage(new AboutAppPage());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new AboutAppPage());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e) {
-            NavigationPage b = new NavigationPage(new OnlineLectPage());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new OnlineLectPage());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
         private void Practice_Tapped(object sender, EventArgs e) {
             // PracticePage is given null here, the guest entry with no preset argument.
-            NavigationPage b = new NavigationPage(new PracticePage(null));
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new PracticePage(null));
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
         
         private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e) {
-            NavigationPage b = new NavigationPage(new ServicesPage());
-            b.BarBackgroundColor = Color.White;
-            b.BarTextColor = Color.Black;
-            Detail = b;
+            NavigationPage nav = new NavigationPage(new ServicesPage());
+            nav.BarBackgroundColor = Color.White;
+            nav.BarTextColor = Color.Black;
+            Detail = nav;
             IsPresented = false;
         }
     }

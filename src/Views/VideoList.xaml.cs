@@ -89,9 +89,9 @@ namespace Quanelio.Views
 
                 if (ShowLoading)
                 {
-                    if (videos.ToList<Video>().Where(video => video.IsFree.Equals(true)).ToList().Count > 0)
+                    if (videos.ToList().Where(video => video.IsFree.Equals(true)).ToList().Count > 0)
                     {
-                        lstvedios.ItemsSource = videos.ToList<Video>().Where(video => video.IsFree.Equals(true)).ToList();
+                        lstvedios.ItemsSource = videos.ToList().Where(video => video.IsFree.Equals(true)).ToList();
                     }
 
                     IsBusy = false;
@@ -149,9 +149,9 @@ namespace Quanelio.Views
                     {
                         lstvedios.ItemsSource = videos;
                     }
-                    else if (videos.ToList<Video>().Where(video => video.IsFree.Equals(true)).ToList().Count > 0)
+                    else if (videos.ToList().Where(video => video.IsFree.Equals(true)).ToList().Count > 0)
                     {
-                        lstvedios.ItemsSource = videos.ToList<Video>().Where(video => video.IsFree.Equals(true)).ToList();
+                        lstvedios.ItemsSource = videos.ToList().Where(video => video.IsFree.Equals(true)).ToList();
                     }
                     else
                     {
